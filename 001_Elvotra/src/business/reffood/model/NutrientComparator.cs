@@ -1,0 +1,53 @@
+namespace Elvotra.business.refFood.model
+{
+    using System;
+    using System.Collections.Generic;
+    using Elvotra.commons.model;
+    using Elvotra.commons.util;
+    
+
+/**
+ * This is an class that compares two <code>Nutrient</code> objects.
+ * The only thing this class does different than the normal compareTo
+ * is that it puts Energy at the top of the list.
+ */
+    public class NutrientComparator : IComparer<Persistable>
+    {
+        
+        /// <summary>
+        /// Both arguments must be Nutrient objects, otherwise ArgumentException is thrown.
+        /// List.Sort reports it wrapped in InvalidOperationException.
+        /// </summary>
+        int IComparer<Persistable>.Compare(Persistable x, Persistable y)
+        {
+            Nutrient val1;
+            if ((x is Nutrient))
+            {
+                val1 = ((Nutrient)(x));
+            }
+            else
+            {
+                throw new ArgumentException("Object is not of type Nutrient.");
+            }
+            Nutrient val2;
+            if ((y is Nutrient))
+            {
+                val2 = ((Nutrient)(y));
+            }
+            else
+            {
+                throw new ArgumentException("Object is not of type Nutrient.");
+            }
+            // Only x is checked here. An x with nutrientType 9 compares greater than any y,
+            // including another 9. All other pairs sort ascending by nutrientType.
+            if ((val1.nutrientType == 9))
+            {
+                return 1;
+            }
+            else
+            {
+                return val1.nutrientType.CompareTo(val2.nutrientType);
+            }
+        }
+    }
+}
