@@ -106,6 +106,8 @@ namespace DrareTro.Engineering.Ipc
 			IpcCallMessage<TOut> responseMessage=new IpcCallMessage<TOut>();
 
 			bool again=true;
+			// The budget of this call; the Timeout set on the client stays as it is for the next call.
+			uint remaining=timeout;
 
 			// Each chunk is one queue message, and the whole request is written before any reply
 			// is read.
@@ -124,11 +126,11 @@ namespace DrareTro.Engineering.Ipc
 				if(timeout!=0)
 				{
 					int startTickCount=Environment.TickCount;
-					chunk=responseQueue.Dequeue(timeout);
+					chunk=responseQueue.Dequeue(remaining);
 					// Subtracts the elapsed time so the limit covers the whole reply rather than
 					// each chunk. Example: with a timeout of 3000, a 1200 ms wait leaves 1800 for
 					// the next chunk.
-					timeout-=(uint)(Environment.TickCount-startTickCount);
+					remaining-=Math.Min(remaining,(uint)(Environment.TickCount-startTickCount));
 					if(chunk==null) throw new IpcCallTimeoutException("Timeout expired.");
 				}
 				else

@@ -41,6 +41,10 @@ namespace DrareTro.Engineering.Ipc
 			requestQueue=factory.Create();
 			requestQueue.Initialize(string.Format(requestQueuePattern,publishedName),PointToPointMessageQueue.AccessMode.Read,chunkSize,maxMessageCount);
 
+			// Discards requests left in the queue before this server started reading; done here, not
+			// on the worker, so that a request sent as soon as the constructor returns is kept.
+			requestQueue.Purge();
+
 			// Launch worker thread
 			new System.Threading.Thread(new ThreadStart(Worker)).Start();
 		}
@@ -48,9 +52,6 @@ namespace DrareTro.Engineering.Ipc
 		// worker thread code
 		void Worker()
 		{
-			// Discards requests left in the queue before this server started reading.
-			requestQueue.Purge();
-
 			// Checked at least once a second because of the 1000 ms dequeue wait, so Dispose stops
 			// the loop within about a second.
 			while(!disposed)
