@@ -3,16 +3,10 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.Mobile.Updater;
-using Elvotra.business.caffeine.service;
 using Elvotra.business.constants;
-using Elvotra.business.dailyworkout.service;
 using Elvotra.business.food.db;
-using Elvotra.business.food.service;
-using Elvotra.business.medicine.service;
 using Elvotra.business.person.service;
 using Elvotra.business.util;
-using Elvotra.commons.config;
-using Elvotra.commons.service.exception;
 using Elvotra.commons.util;
 
 namespace Elvotra

@@ -6,25 +6,15 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Runtime;
 using System.Windows.Forms;
-using Elvotra.util;
-using Elvotra.code.model;
 using Elvotra.commons.model;
-using Elvotra.person.service;
-using Elvotra.synchronization.service;
-using Elvotra.service;
 using Elvotra.business.util;
-using Elvotra.business.exception;
 using Elvotra.business.person.service;
 using Elvotra.weight.model;
 using Elvotra.business.service;
-using Elvotra.business.synchronization.service;
-using Elvotra.person.parser;
 
 using AlphaMobileControls;
 using Elvotra.controls.slider;
-using Elvotra.weight.service;
 using Elvotra.height.model;
-using Elvotra.code.service;
 
 #endregion
 

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Elvotra.business.service;
 using Elvotra.business.person.service;
 using Elvotra.commons.exception;
-using Elvotra.business.opentech;
 using Microsoft.ApplicationBlocks.Mobile.Updater;
 using System.Data.SqlServerCe;
 using Elvotra.business.constants;
@@ -13,12 +12,8 @@ using Elvotra.business.code.service;
 using Elvotra.business.util;
 using Elvotra.business.id.model;
 using Elvotra.business.login;
-using Elvotra.business.framework;
-using Elvotra.business.messages;
 using Elvotra.business.search.person;
 using Elvotra.commons.code;
-using Elvotra.business.package;
-using Elvotra.business.framework.commands;
 
 
 namespace Elvotra

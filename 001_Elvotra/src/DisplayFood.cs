@@ -7,7 +7,6 @@ using Elvotra.business.person.service;
 using Elvotra.business.service;
 using Elvotra.business.util;
 using Elvotra.meal.model;
-using Elvotra.person.model;
 using Elvotra.commons.model;
 using Elvotra.reffood.model;
 using Elvotra.food.model;

@@ -5,8 +5,6 @@ using System.Data.SqlServerCe;
 using Elvotra.business.food.db;
 using OpenNETCF.GDIPlus;
 using Microsoft.ApplicationBlocks.Mobile.Updater;
-using Elvotra.business.code.model;
-using Elvotra.business.person.model;
 using Elvotra.business.code.db;
 using Elvotra.business.util;
 using Elvotra.commons.code;

@@ -22,12 +22,8 @@ using Elvotra.business.service;
 using Elvotra.business.util;
 using Elvotra.commons.model;
 using Elvotra.commons.search;
-using Elvotra.commons.service;
 using Elvotra.day.model;
-using Elvotra.mealfood.model;
 using Elvotra.weight.model;
-using Elvotra.week.model;
-using Elvotra.weightloss.model;
 using ProgressBar = Bornander.UI.ProgressBar.ProgressBar;
 
 namespace Elvotra

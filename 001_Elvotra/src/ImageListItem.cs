@@ -6,7 +6,6 @@ namespace Elvotra
     using System.Windows.Forms;
     using Elvotra.business.refFood.model;
     using Elvotra.listbox;
-    using Elvotra.business.dto;
     using Elvotra.reffood.model;
     using Elvotra.commons.util;
     using Elvotra.business.util;

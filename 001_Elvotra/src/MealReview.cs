@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Elvotra.listbox;
 using Elvotra.commons.model;
 using Elvotra.food.model;
-using Elvotra.persistence.business;
 using Elvotra.business.service;
 using Elvotra.meal.model;
 using Elvotra.day.model;

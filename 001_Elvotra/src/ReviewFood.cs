@@ -11,7 +11,6 @@ using Elvotra.business.reffood.service;
 using Elvotra.food.model;
 using Elvotra.commons.code;
 using Elvotra.business.code.service;
-using Elvotra.commons.controls;
 using Elvotra.business.search;
 using Calendar;
 using Elvotra.commons.exception;

@@ -7,26 +7,16 @@ namespace Elvotra
     using AlphaMobileControls;
     using Elvotra.business.service;
     using Elvotra.business.reffood.service;
-    using Elvotra.business.interfaces;
     using Elvotra.commons.code;
     using Elvotra.business.util;
     using Elvotra.commons.search;
     using Elvotra.reffood.model;
     using Elvotra.business.search;
-    using Elvotra.business.model.search;
-    using Elvotra.Events;
-    using Elvotra.business.model.context;
     using Elvotra.listbox;
-    using Elvotra.listbox.events;
-    using Elvotra.business.model;
-    using Elvotra.TorbenoClient.AlphaControls;
     using Elvotra.business.refFood.comparer;
     using Calendar;
     using Elvotra.business.search.person;
-    using Elvotra.commons.search.reffood;
     using Elvotra.commons.util;
-    using Elvotra.commons.search.person;
-    using Elvotra.commons.model.history;
 
     /// <summary>
     /// Form for picking a food for one meal. It lists the active person's favourites for that meal,

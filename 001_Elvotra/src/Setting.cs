@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Elvotra.business.util;
-using Elvotra.business.database;
 using Microsoft.Win32;
 using System.ComponentModel;
 using Elvotra.Properties;

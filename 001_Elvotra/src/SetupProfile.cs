@@ -9,25 +9,12 @@ using Elvotra.business.util;
 using Elvotra.commons.code;
 using Elvotra.business.constants;
 using Elvotra.weight.model;
-using Elvotra.business.weight.search;
 using Elvotra.height.model;
 using Elvotra.commons.search;
 using Elvotra.commons.model;
-using Elvotra.business.search.weight;
-using Elvotra.business.weight.service;
-using Elvotra.business.search.height;
-using Elvotra.health.service;
-using Elvotra.health.model;
-using Elvotra.commons.search.persistent;
-using Elvotra.business.json.weight;
-using Elvotra.business.search.calories;
-using Elvotra.calories.model;
 using Elvotra.business.search.person;
 using Elvotra.controls.slider;
 using System.Drawing;
-using Elvotra.business.caloriegoals.service;
-using Elvotra.commons.calendar;
-using Elvotra.models.activitygoal;
 
 namespace Elvotra
 {

@@ -16,7 +16,6 @@ using Elvotra.controls.slider;
 using Calendar;
 using AlphaMobileControls;
 using Elvotra.commons.model;
-using Elvotra.business.exceptions;
 
 
 namespace Elvotra

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Elvotra.business.util;
-using Elvotra.business.database;
 using Bornander.UI.ProgressBar;
 
 namespace Elvotra

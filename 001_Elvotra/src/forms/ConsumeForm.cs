@@ -8,27 +8,11 @@ using Elvotra.commons.code;
 using Calendar;
 using Elvotra.business.constants;
 using Elvotra.weight.model;
-using Elvotra.business.weight.search;
 using Elvotra.height.model;
 using Elvotra.commons.search;
 using Elvotra.commons.model;
-using Elvotra.business.search.weight;
-using Elvotra.business.weight.service;
-using Elvotra.business.search.height;
-using Elvotra.health.service;
-using Elvotra.health.model;
-using Elvotra.commons.search.persistent;
-using Elvotra.business.json.weight;
-using Elvotra.business.search.calories;
-using Elvotra.calories.model;
-using Elvotra.calories.agg.model;
-using Elvotra.business.search.calories.agg;
-using Elvotra.business.json.calories;
 using Elvotra.business.search.person;
-using Elvotra.business.calories.service;
 using Elvotra.controls.slider;
-using Elvotra.commons.reportables;
-using Elvotra.barcode.activity;
 
 namespace Elvotra.forms
 {

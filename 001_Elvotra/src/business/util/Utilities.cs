@@ -3,7 +3,6 @@ using System.Reflection;
 using System.Collections.Generic;
 using System.Text;
 
-using Elvotra.business.commons;
 using System.Xml;
 using System.IO;
 using System.Drawing;

@@ -6,7 +6,6 @@ using Elvotra.commons.broker;
 using Elvotra.commons.exception;
 using System.Data.SqlServerCe;
 using Elvotra.business.constants;
-using Elvotra.business.log;
 using Elvotra.commons.util;
 
 namespace Elvotra.commons.database {

@@ -2,7 +2,6 @@ namespace Elvotra.commons.database
 {
     using System;
     using Elvotra.commons.exception;
-    using Elvotra.commons.database.connection;
     using System.Runtime.CompilerServices;
 
     class DBIdGenerator : IdGenerator

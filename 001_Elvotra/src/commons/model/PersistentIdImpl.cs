@@ -133,7 +133,7 @@ namespace Elvotra.commons.model
                 PersistentIdImpl pid = (PersistentIdImpl)o;
                 if (pid.hasValue() && this.hasValue())
                 {
-                    isEqual = ids.Equals(pid.ids);
+                    isEqual = ids.SequenceEqual(pid.ids);
                 }
             }
 

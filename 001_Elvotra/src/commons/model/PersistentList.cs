@@ -65,7 +65,7 @@ namespace Elvotra.commons.model
         /// set gives the list a DataLoader and its owner. isDataLoaded and setDataLoaded track
         /// whether the contents have been loaded.
         /// </summary>
-        void set(DataLoader loader, PersistentObject aPersistentObject);
+        void set(DataLoader loader, Persistable aPersistentObject);
 
         string toString();
 

@@ -19,7 +19,7 @@ namespace Elvotra.commons.model
         private List<Persistable> updatedItems;
         private DataLoader dataLoader;
         private bool dataLoaded;
-        private PersistentObject aPersistentObject;
+        private Persistable aPersistentObject;
         public PersistentListImpl()
             : this(new List<Persistable>())
         {
@@ -274,7 +274,7 @@ namespace Elvotra.commons.model
         /// An unloaded list reports clean without loading. The scan stops at the first dirty item.
         /// </summary>
         [MethodImpl(MethodImplOptions.Synchronized)]
-        protected bool areChildrenDirty()
+        protected override bool areChildrenDirty()
         {
             if (dataLoaded)
             {
@@ -292,7 +292,7 @@ namespace Elvotra.commons.model
         /// Clears both tracking lists and cleans every item, but only when the data is loaded.
         /// </summary>
         [MethodImpl(MethodImplOptions.Synchronized)]
-        protected void makeChildrenClean()
+        protected override void makeChildrenClean()
         {
             if (dataLoaded)
             {
@@ -446,7 +446,7 @@ namespace Elvotra.commons.model
             return getPopulatedList().Count;
         }
 
-        public void set(DataLoader loader, PersistentObject aPersistentObject)
+        public void set(DataLoader loader, Persistable aPersistentObject)
         {
             //Consider Scenario: list is not loaded and set is called,
             //Then clear all items since set removes the database link

@@ -8,9 +8,6 @@ using Elvotra.business.service;
 using Elvotra.business.refFood.model;
 using Elvotra.business.util;
 using Elvotra.commons.model;
-using Elvotra.commons.impl;
-using Elvotra.business.logger;
-using Elvotra.business.refFood.service;
 
 namespace Elvotra.food.model
 {

@@ -225,7 +225,7 @@ namespace Elvotra.reffood.model
      private void populateNullNutrients()
         {
             bool foundNewNutrient = false;
-            List < Enum > nutrientsCodeList = NutrientsConstants.getInstance ().getTypes ();
+            LinkedList<NutrientsConstants.Types> nutrientsCodeList = NutrientsConstants.getInstance ().getTypes ();
             Type type = typeof ( NutrientsConstants.Types );
             Enum[ ] values = ( Enum[ ]) OpenNETCF.Enum2.GetValues ( type );
             foreach ( Enum aNutrientType in values )

@@ -47,15 +47,19 @@ namespace Elvotra.business.code.db
         {
             // Only the first id component is bound as an argument.
             object[] anArgument = { aPersistentId.getId(0) };
-            List<Persistable> list = conn.retrieveAll(getRetrieveSql(), anArgument, this, 1, (Persistable)null).getList();
+            // The retrieve SQL lists every code, so the code asked for is picked out here; null when
+            // there is none.
+            List<Persistable> list = conn.retrieveAll(getRetrieveSql(), anArgument, this, -1, (Persistable)null).getList();
 
-            // An empty result returns null instead of throwing.
-            if (list.Count == 0)
+            foreach (Persistable aCode in list)
             {
-                return null;
+                if (aPersistentId.equals(aCode.getId()))
+                {
+                    return aCode;
+                }
             }
 
-            return list[0];
+            return null;
         }
 
         protected override void remove(DBConnection conn, PersistentId aPersistentId, Object[] args)

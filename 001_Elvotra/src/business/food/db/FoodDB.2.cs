@@ -7,10 +7,8 @@ using Elvotra.commons.database;
 using Elvotra.food.model;
 using Elvotra.commons.model;
 using System.Data.SqlServerCe;
-using Elvotra.foodservice.model;
 using Elvotra.business.code.service;
 using Elvotra.meal.model;
-using Elvotra.business.broker;
 using Elvotra.business.service;
 using Elvotra.business.util;
 using Elvotra.business.constants;
@@ -21,7 +19,7 @@ namespace Elvotra.business.food.db {
     /// Broker for Food rows, looked up under the FOOD type. After a food is written, storeChildren
     /// writes its nutrients.
     /// </summary>
-    public class FoodDB : ElvotraBroker, FoodBroker {
+    public partial class FoodDB : ElvotraBroker, FoodBroker {
         public FoodDB() : base(Utilities.GetStringValue(DBTypes.Types.FOOD)) { }
 
         protected override void insert(DBConnection conn, Persistable aPersistable, object[] unused) {

@@ -2,7 +2,6 @@ using Elvotra.commons.database;
 using Elvotra.commons.util;
 using Elvotra.food.model;
 using Elvotra.commons.model;
-using Elvotra.nutrients.model;
 using System;
 using Elvotra.business.constants;
 using Elvotra.business.util;

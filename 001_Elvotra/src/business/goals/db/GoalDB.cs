@@ -9,7 +9,6 @@ using System.Data.SqlServerCe;
 using Elvotra.business.code.service;
 using Elvotra.business.service;
 using Elvotra.commons.broker;
-using Elvotra.business.person.model;
 using Elvotra.business.person.db;
 
 namespace Elvotra.business.goals.db

@@ -4,7 +4,6 @@ using System.Text;
 using Elvotra.business.code.service;
 using Elvotra.height.model;
 using Elvotra.commons.model;
-using Elvotra.business.database;
 using Elvotra.business.util;
 using Elvotra.commons.database;
 using Elvotra.commons.util;

@@ -2,7 +2,6 @@ using System;
 using System.Data.SqlServerCe;
 using System.Collections.Generic;
 
-using Elvotra.business.commons;
 using Elvotra.business.id.model;
 using Elvotra.business.util;
 using Elvotra.business.service;
@@ -11,7 +10,6 @@ using Elvotra.commons.model;
 using Elvotra.commons.broker;
 using Elvotra.commons.database;
 using Elvotra.commons.brokerimpl;
-using Elvotra.business.exceptions;
 using Elvotra.business.person.db;
 
 namespace Elvotra.business.id.db

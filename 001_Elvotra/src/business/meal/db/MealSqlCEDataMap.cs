@@ -6,7 +6,6 @@ using Elvotra.meal.model;
 using System.Data.SqlServerCe;
 using System.Data.Common;
 using Elvotra.commons.util;
-using Elvotra.business.code.model;
 using Elvotra.business.meal.model;
 using Elvotra.business.code.service;
 using Elvotra.business.code;

@@ -1,4 +1,3 @@
-using Elvotra.business.exceptions;
 using Elvotra.business.meal.model;
 
 

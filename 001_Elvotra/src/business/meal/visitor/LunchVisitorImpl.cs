@@ -1,5 +1,4 @@
 using System;
-using Elvotra.business.detail;
 using Elvotra.business.meal.model;
 
 namespace Elvotra.business.meal.visitor

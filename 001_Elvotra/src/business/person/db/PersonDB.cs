@@ -13,14 +13,11 @@ using System.Linq;
 using Elvotra.commons.util;
 using Elvotra.business.code.service;
 using Elvotra.business.food.db;
-using Elvotra.business.food.service;
-using Elvotra.interfaces.util;
 using Elvotra.business.goals.db;
 using Elvotra.business.weight.db;
 using Elvotra.business.height.db;
 using Elvotra.business.day.db;
 using Elvotra.business.id.db;
-using Elvotra.commons.database.data;
 
 namespace Elvotra.business.person.db
 {

@@ -23,8 +23,6 @@ namespace Elvotra.business.person.db
         static String WILD_CLAUSE = " Name like ? ";
         static String ACTIVE_CLAUSE = " IsActive = ? ";
 
-        public static  String SELECT_SQL = SELECT + BASE_SELECT_ALL_SQL + WHERE + ID_CLAUSE;
-
         /// <summary>
         /// Parameters bind by position: id, name, gender, birth date, active flag.
         /// </summary>
@@ -42,6 +40,8 @@ namespace Elvotra.business.person.db
         public static String DELETE_SQL = "DELETE from Person where PersonID = ?";
 
         public static String BASE_SELECT_ALL_SQL = Person_SQL + " FROM Person  ";
+        // Declared after BASE_SELECT_ALL_SQL, because static fields are initialised in text order.
+        public static  String SELECT_SQL = SELECT + BASE_SELECT_ALL_SQL + WHERE + ID_CLAUSE;
         #endregion
 
         private String DISTINCT = " ";

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using Elvotra.commons.model;
 using Elvotra.commons.code;
-using Elvotra.goal.model;
 using Elvotra.weight.model;
 using Elvotra.day.model;
 using Elvotra.commons.database;

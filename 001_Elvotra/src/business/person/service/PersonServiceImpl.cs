@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Elvotra.business.caffeine.db;
 using Elvotra.business.constants;
 using Elvotra.business.person.db;
 using Elvotra.business.util;
@@ -40,6 +39,12 @@ namespace Elvotra.business.person.service
                 retreivedPerson = personList[0];
             }
             return retreivedPerson;
+        }
+
+        public DataIterator retrievePersonsIterator(SearchParameter aSearchParameter)
+        {
+            PersonBroker broker = getPersonBroker(Utilities.GetStringValue(DBTypes.Types.PERSON));
+            return broker.retrievePersonsIterator(aSearchParameter);
         }
 
         public void store(Person aPerson)

@@ -73,7 +73,7 @@ namespace Elvotra.business.reffood.db
         {
             Persistable lFood = null;
             object[] parameters = { aPersistentId.getFirstId() };
-            List<Persistable> lLifts = base.retrieveAll(conn, RefFoodFilterImpl.SELECT_SQL, parameters, this);
+            List<Persistable> lLifts = base.retrieveAll(conn, RefFoodFilterImpl.SELECT_SQL, parameters, this, null);
 
             // An id with no row yields null rather than an exception. If several rows match, only
             // the first is returned.
@@ -226,7 +226,7 @@ namespace Elvotra.business.reffood.db
 
             List<Persistable> lList1 = invalid ? new List<Persistable>() : base.retrieveAll(lSearchClause.getSearchQuery(),
                                 arguments,
-                                this);
+                                this, null);
 
             // Every row comes back through this broker's convert, so each element is a RefFood.
             List<RefFood> lList2 = lList1.ConvertAll<RefFood>(PersistableToRefFood);

@@ -21,7 +21,7 @@ namespace Elvotra.business.reffood.service
         /// </summary>
         public List<RefFood> retrieveFoods(SearchParameter aSearchParameter)
         {
-            return getRefFoodBroker(DBTypes.Types.REFFOOD.GetStringValue()).retrieveFoods(aSearchParameter);
+            return getRefFoodBroker(Utilities.GetStringValue(DBTypes.Types.REFFOOD)).retrieveFoods(aSearchParameter);
         }
         /// <summary>
         /// Returns the first match in the broker's order, or null when nothing matches.
@@ -50,24 +50,24 @@ namespace Elvotra.business.reffood.service
         public DataIterator retrieveFoodIterator ( SearchParameter aSearchParameter )
         {
             DataIterator iterator =
-                getRefFoodBroker( DBTypes.Types.REFFOOD.GetStringValue()).retrieveFoodIterator (aSearchParameter );
+                getRefFoodBroker( Utilities.GetStringValue(DBTypes.Types.REFFOOD)).retrieveFoodIterator (aSearchParameter );
 
             return iterator;
         }
         public DataIterator retrieveFavoriteFoodsIterator(SearchParameter aSearchParameter)
         {
             DataIterator iterator =
-                getRefFoodBroker(DBTypes.Types.REFFOOD.GetStringValue()).retrieveFavoriteFoodsIterator(aSearchParameter);
+                getRefFoodBroker(Utilities.GetStringValue(DBTypes.Types.REFFOOD)).retrieveFavoriteFoodsIterator(aSearchParameter);
 
             return iterator;
         }
         public void storeRefFood(RefFood aFood)
         {
-            getRefFoodBroker(DBTypes.Types.REFFOOD.GetStringValue()).store ( aFood );
+            getRefFoodBroker(Utilities.GetStringValue(DBTypes.Types.REFFOOD)).store ( aFood );
         }
         public void removeRefFood(RefFood aFood)
         {
-            getRefFoodBroker ( DBTypes.Types.REFFOOD.GetStringValue ( ) ).remove ( aFood );
+            getRefFoodBroker ( Utilities.GetStringValue(DBTypes.Types.REFFOOD) ).remove ( aFood );
         }
     }
 }

@@ -1,5 +1,3 @@
-using Elvotra.business.db;
-using Elvotra.business.search.person.db;
 using Elvotra.commons.code;
 using Elvotra.business.code;
 using Elvotra.business.search.person;

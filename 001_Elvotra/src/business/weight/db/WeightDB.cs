@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Elvotra.commons.model;
 using Elvotra.commons.brokerimpl;
 using Elvotra.commons.broker;
-using Elvotra.commons.exceptions;
 using Elvotra.commons.database;
 using Elvotra.weight.model;
 using System.Data.Common;

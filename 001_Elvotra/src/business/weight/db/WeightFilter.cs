@@ -1,14 +1,7 @@
 using System;
 using Elvotra.commons.search;
-using Elvotra.commons.fitness.activity;
-using Elvotra.commons.food;
-using Elvotra.commons.blood;
-using Elvotra.commons.glucose;
-using Elvotra.commons.caloriesConsumed;
-using Elvotra.commons.caloriesBurned;
 using Elvotra.business.person.db;
 using Elvotra.business.filter;
-using Elvotra.commons.weight;
 
 namespace Elvotra.business.weight.db
 {

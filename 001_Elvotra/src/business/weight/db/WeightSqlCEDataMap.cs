@@ -4,12 +4,8 @@ using System.Data.SqlServerCe;
 using System.Data.Common;
 
 using Elvotra.business.code.service;
-using Elvotra.business.weight.constants;
 using Elvotra.commons.model;
 using Elvotra.commons.database;
-using Elvotra.commons.logger;
-using Elvotra.commons.impl;
-using Elvotra.commons.database.connection;
 using Elvotra.weight.model;
 using Elvotra.commons.util;
 

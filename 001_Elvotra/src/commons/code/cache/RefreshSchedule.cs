@@ -1,6 +1,5 @@
 using System;
 using Elvotra.commons.model;
-using OpenNETCF.Threading ;
 
 namespace Elvotra.commons.code.cache
 {
