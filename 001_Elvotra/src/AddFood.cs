@@ -13,6 +13,7 @@ using Elvotra.food.model;
 using Elvotra.business.service;
 using Elvotra.business.code.service;
 using Elvotra.day.model;
+using Day = Elvotra.day.model.Day;
 namespace Elvotra
 {
 	/// <summary>

@@ -281,7 +281,7 @@ namespace Elvotra
 		{
 			//Harris Benedict Equation
 
-			Elvotra.code.model.Code _gender = aPerson.getGender();
+			Elvotra.commons.code.Code _gender = aPerson.getGender();
 
 			Weight activewt = aPerson.getActiveWeight();
 
@@ -364,7 +364,7 @@ namespace Elvotra
 			try
 			{
 				PersonService personService = null;
-				Elvotra.business.service.CodeService codeService = null;
+				Elvotra.business.code.service.CodeService codeService = null;
 				ImplementationService implementationservice = null;
 
 

@@ -7,6 +7,7 @@ namespace Elvotra
     using Elvotra.business.service;
     using Elvotra.business.util;
     using Elvotra.day.model;
+    using Day = Elvotra.day.model.Day;
     using Elvotra.commons.search;
     using System;
     using System.Collections.Generic;

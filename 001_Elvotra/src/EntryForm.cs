@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using AlphaMobileControls;
 using Bornander.UI.ProgressBar;
+using ProgressBar = Bornander.UI.ProgressBar.ProgressBar;
 using Elvotra.business.util;
 
 namespace Elvotra

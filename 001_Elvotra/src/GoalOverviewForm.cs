@@ -23,6 +23,7 @@ using Elvotra.business.util;
 using Elvotra.commons.model;
 using Elvotra.commons.search;
 using Elvotra.day.model;
+using Day = Elvotra.day.model.Day;
 using Elvotra.weight.model;
 using ProgressBar = Bornander.UI.ProgressBar.ProgressBar;
 

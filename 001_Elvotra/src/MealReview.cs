@@ -8,6 +8,7 @@ using Elvotra.food.model;
 using Elvotra.business.service;
 using Elvotra.meal.model;
 using Elvotra.day.model;
+using Day = Elvotra.day.model.Day;
 using Elvotra.business.util;
 using AlphaMobileControls;
 using System.Collections.Generic;

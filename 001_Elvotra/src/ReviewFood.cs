@@ -14,6 +14,7 @@ using Elvotra.business.code.service;
 using Elvotra.business.search;
 using Calendar;
 using Elvotra.commons.exception;
+using Day = Elvotra.day.model.Day;
 
 namespace Elvotra {
 	/// <summary>

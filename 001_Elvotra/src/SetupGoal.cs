@@ -469,7 +469,7 @@ namespace Elvotra {
 			
 			// Calcule the BMR based on the active person's gender, age, weight and height
 			
-			PersistentCode gender = aPerson.getGender();
+			Elvotra.commons.code.Code gender = aPerson.getGender();
 			Weight weight = aPerson.getActiveWeight();
 			activeWeight = weight;
 			currWeight.Text = activeWeight.getWeight() + " " + activeWeight.getUnits();
@@ -527,7 +527,7 @@ namespace Elvotra {
 			    Elvotra.business.service.ServiceFactory serviceFactory =
 			        Elvotra.business.service.AbstractServiceFactory.getInstance();
 				aPersonService = serviceFactory.getPersonService();
-				CodeService codeService = serviceFactory.getCodeService();
+				Elvotra.business.code.service.CodeService codeService = serviceFactory.getCodeService();
 				aImplementationService = serviceFactory.getImplementationService();
 				Person aPerson = Mediator.getActivePerson();
 				

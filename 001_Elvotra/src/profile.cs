@@ -10,7 +10,7 @@ using Elvotra.business.util;
 using Elvotra.weight.model;
 using Elvotra.business.constants;
 using Elvotra.business.service;
-using Person = Elvotra.commons.model.Person;
+using Person = Elvotra.Person;
 using Elvotra.height.model;
 using Elvotra.controls.slider;
 using Calendar;
