@@ -96,9 +96,9 @@ namespace Elvotra
 
         private void pbExit_Click_1(object sender, EventArgs e)
         {
-            // Application.Exit ends the whole message loop, closing every open form, not just this
-            // one.
-            Application.Exit();
+            // Ends the whole program at once. Application.Exit, called inside this dialog's own
+            // message loop, ends only that loop under Mono and leaves the program running.
+            Environment.Exit(0);
         }
 
         protected override void Dispose(bool disposing)

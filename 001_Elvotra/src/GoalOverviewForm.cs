@@ -321,6 +321,8 @@ namespace Elvotra
             this.timer1.Tick += new EventHandler(timer1_Tick);
 
             Cursor.Current = Cursors.WaitCursor;
+            // The worker hands the start-up dialogs to this form's thread, which needs the window.
+            this.CreateHandle();
             this.aworker.RunWorkerAsync();
         }
 
@@ -976,7 +978,9 @@ namespace Elvotra
 
         private void DoWorkProc(object sender, DoWorkEventArgs e)
         {
-            this.Initialize();
+            // The dialogs of the start-up check run on the UI thread: Mono's X11 driver can hang
+            // when two threads pump windows at once.
+            this.Invoke(new MethodInvoker(this.Initialize));
             this.loadValues();
         }
 
@@ -1281,7 +1285,7 @@ namespace Elvotra
                 this.panelPosition = this.panelPosition - 1;
                 if (panelPosition < 0)
                 {
-                    panelPosition = NutrientsConstants.getInstance().getTypes().Count + 1;
+                    panelPosition = NutrientsConstants.getInstance().getTypes().Count;
                 }
             
                 updateGauge();
