@@ -27,31 +27,15 @@ namespace Elvotra.Tests
 	[Collection("Database")]
 	public class DataLayerTests
 	{
-		static ServiceFactory factory = AbstractServiceFactory.getInstance();
-		static PersonService persons = factory.getPersonService();
-		static ImplementationService implementations = factory.getImplementationService();
+		static ServiceFactory factory = People.factory;
+		static PersonService persons = People.persons;
+		static ImplementationService implementations = People.implementations;
 		static CodeService codes = factory.getCodeService();
-		static PersonSearchParameterFactory search = PersonSearchParameterFactory.getInstance();
+		static PersonSearchParameterFactory search = People.search;
 
-		static Code code(string type, string value)
-		{
-			return (Code)codes.getCache(type).get(value);
-		}
-
-		static Person newPerson(string name)
-		{
-			Person aPerson = implementations.createPerson();
-			aPerson.Name = name;
-			aPerson.setGender(code(CodeConstants.GENDER, "F"));
-			aPerson.setDOB(new DateTime(1980, 5, 17));
-			aPerson.setActive(true);
-			return aPerson;
-		}
-
-		static Person retrieve(string name)
-		{
-			return persons.retrievePerson(search.nameSearchParameter(name));
-		}
+		static Code code(string type, string value) { return People.code(type, value); }
+		static Person newPerson(string name) { return People.newPerson(name); }
+		static Person retrieve(string name) { return People.retrieve(name); }
 
 		static Food logged(Meal aMeal, string foodNumber, double servings)
 		{
