@@ -381,13 +381,14 @@ namespace Elvotra
 			return aFood;
 		}
 		/// <summary>
-		/// Only majorNumber is set from the amount, and minorNumber keeps its value. Call this
-		/// before the worker fills the list.
+		/// The whole servings go to majorNumber and the tenths to minorNumber, so 2.5 shows as
+		/// 2 . 5. Call this before the worker fills the list.
 		/// </summary>
 		public void setRefFood(Elvotra.reffood.model.RefFood aFood)
 		{
 			this.aFood=aFood;
-			this.majorNumber.Value=Convert.ToDecimal(aFood.amount);
+			this.majorNumber.Value=Convert.ToDecimal(Math.Floor(aFood.amount));
+			this.minorNumber.Value=Convert.ToDecimal(Math.Round((aFood.amount-Math.Floor(aFood.amount))*10));
 			this.textBox1.Text=aFood.description;
 		}
 		private void disableControls()
@@ -717,9 +718,9 @@ namespace Elvotra
 				food.singleservingweight=getRefFood().gramweight;
 				food.unit_desc=getRefFood().amountDescription;
 				food.category=getRefFood().category;
-				// Nothing is logged when amount is 0 or less. The meal's food list is cleared
+				// Nothing is logged when the servings are 0 or less. The meal's food list is cleared
 				// after storing, so each store carries only this item.
-				if(getRefFood().amount>0)
+				if(food.totalservingscount>0)
 				{
 					((Elvotra.meal.model.Meal)getMeal()).Foods.add(food);
 					aservice.store(person);

@@ -26,6 +26,8 @@ namespace Elvotra
 
             background = new ListBackgroundImage();
             background.Dock = DockStyle.Fill;
+            background.Image = Utilities.getImage("listbackground");
+            background.SizeMode = PictureBoxSizeMode.StretchImage;
             background.setFood(aFood);
             background.Click += new EventHandler(this.RefFoodListItem_Click);
             Controls.Add(background);
