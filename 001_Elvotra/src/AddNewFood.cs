@@ -387,8 +387,10 @@ namespace Elvotra
 		public void setRefFood(Elvotra.reffood.model.RefFood aFood)
 		{
 			this.aFood=aFood;
-			this.majorNumber.Value=Convert.ToDecimal(Math.Floor(aFood.amount));
-			this.minorNumber.Value=Convert.ToDecimal(Math.Round((aFood.amount-Math.Floor(aFood.amount))*10));
+			// Read first: each spinner's change recalculates the amount from both spinners.
+			double servings=aFood.amount;
+			this.majorNumber.Value=Convert.ToDecimal(Math.Floor(servings));
+			this.minorNumber.Value=Convert.ToDecimal(Math.Round((servings-Math.Floor(servings))*10));
 			this.textBox1.Text=aFood.description;
 		}
 		private void disableControls()

@@ -72,11 +72,11 @@ namespace Elvotra
         public ImageListItem(Image anImage,String label)
             : this()
         {
-            this.anImage = anImage;
+            // The label is painted onto a copy of the caller's Image, so a list built again from
+            // the same image does not draw its new label over the old one.
+            this.anImage = new Bitmap(anImage);
             this.label = label;
-            this.pictureBox1.Image = anImage;
-            // The label is painted onto the caller's Image object itself, so every holder of that
-            // image sees the drawn text.
+            this.pictureBox1.Image = this.anImage;
             drawLabel();
         }
 

@@ -235,8 +235,6 @@ namespace Elvotra {
 
             // Adding nutrients
             this.addNutrients(aFood);
-
-            this.calculateCalories();
             
         }
 
@@ -246,9 +244,13 @@ namespace Elvotra {
             Cursor.Current = Cursors.Default;
             this.timer1.Enabled = false;
             this.progressBar10.Visible = false;
-            // Setting the value raises ValueChanged, which recalculates the totals for the stored
-            // serving count.
-            this.majorNumber.Value = Convert.ToDecimal(aFood.totalservingscount);
+            // The spinners show the stored serving count, whole servings and tenths; the totals are
+            // then calculated for it. The count is read first, because each spinner's change
+            // recalculates it from both spinners.
+            double servings = aFood.totalservingscount;
+            this.majorNumber.Value = Convert.ToDecimal(Math.Floor(servings));
+            this.minorNumber.Value = Convert.ToDecimal(Math.Round((servings - Math.Floor(servings)) * 10));
+            this.calculateCalories();
             this.textBox1.Text = aFood.food_desc;
             // Runs after the list is filled so that the per-item nutrient controls exist and can
             // be disabled.
