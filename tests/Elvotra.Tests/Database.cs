@@ -54,6 +54,12 @@ namespace Elvotra.Tests
 			return aPerson;
 		}
 
+		// The person the screens work on, as Mediator holds it.
+		public static Person active()
+		{
+			return (Person)typeof(Utilities).Assembly.GetType("Elvotra.business.util.Mediator").GetMethod("getActivePerson").Invoke(null, null);
+		}
+
 		public static Person retrieve(string name)
 		{
 			return persons.retrievePerson(search.nameSearchParameter(name));

@@ -1,0 +1,117 @@
+using System;
+using System.Windows.Forms;
+using Elvotra.controls.slider;
+using Xunit;
+using Timer = System.Windows.Forms.Timer;
+
+namespace Elvotra.Tests
+{
+	// J7 under a display: Goals on the main screen opens Setting, and its buttons open the goal,
+	// the Live ID details and the profile.
+	[Collection("Database")]
+	public class SettingsTests
+	{
+		static GoalOverviewForm start()
+		{
+			GoalOverviewForm form = new GoalOverviewForm();
+			form.Show();
+			Assert.True(Ui.pumpUntil(() => !Ui.get<Bornander.UI.ProgressBar.ProgressBar>(form, "progressBar10").Visible));
+			return form;
+		}
+
+		// Opens one screen of Setting from the main screen; the answer runs on that screen.
+		static void settings<TForm>(GoalOverviewForm form, string button, Action<TForm> answerIt) where TForm : Form
+		{
+			Ui.answer<Setting>(setting =>
+			{
+				Ui.click(setting, button);
+				Ui.click(setting, "pbExit_Click_1");
+			});
+			Ui.answer<TForm>(answerIt);
+			Ui.click(form, "pbSettings_Click");
+		}
+
+		[Fact]
+		public void NewGoalIsStoredActiveAndEndsThePreviousOne()
+		{
+			string name = "Gil " + Guid.NewGuid();
+			People.onlyActive(name, 1500);
+			string dailyCalories = null;
+			Timer messages = Ui.answerMessages("OK");
+			using (GoalOverviewForm form = start())
+			{
+				settings<AddUpdateGoal>(form, "pbDelete_Click_1", goal =>
+				{
+					Ui.get<STrackBar>(goal, "sTrackBar1").Value = 20;
+					dailyCalories = Ui.get<Control>(goal, "calGoal").Text;
+					Ui.click(goal, "alphaImageButton1_Click");
+					Ui.click(goal, "pbExit_Click");
+				});
+				messages.Stop();
+				Assert.Equal(dailyCalories + " KCal remaining", Ui.get<Control>(form, "lblRemaining").Text);
+			}
+
+			Person stored = People.retrieve(name);
+			Assert.Equal(Convert.ToInt32(dailyCalories), stored.getActiveGoal().getCalories());
+			Assert.Equal(2, stored.Goals.size());
+			foreach (Goal aGoal in stored.Goals)
+				if (aGoal.getCalories() == 1500)
+				{
+					Assert.False(aGoal.isActive());
+					Assert.Equal(DateTime.Today, aGoal.getEndDate().Date);
+				}
+		}
+
+		[Fact]
+		public void LiveIdIsStoredAndAMalformedOneRefused()
+		{
+			string name = "Kim " + Guid.NewGuid();
+			People.onlyActive(name, 1500);
+			Ui.messages.Clear();
+			Timer messages = Ui.answerMessages("OK");
+			using (GoalOverviewForm form = start())
+				settings<DetailSettings>(form, "pbUpdateQuantity_Click_1", details =>
+				{
+					Ui.get<Control>(details, "liveid").Text = "not an address";
+					Ui.get<Control>(details, "password").Text = "secret";
+					Ui.click(details, "pbExit_Click_1");
+					Ui.get<Control>(details, "liveid").Text = "kim@example.com";
+					Ui.click(details, "pbExit_Click_1");
+				});
+			messages.Stop();
+
+			Assert.Equal(new[] { "Please enter a valid email address or leave blank.  ID is needed to sync with HealthVault." }, Ui.messages.ToArray());
+			Person stored = People.retrieve(name);
+			Assert.Equal(1, stored.UserIDs.size());
+			Assert.Equal("kim@example.com", stored.getActiveID().email);
+			Assert.Equal("Live", stored.getActiveID().getIDType().CodeString);
+		}
+
+		[Fact]
+		public void ProfileChangeIsStoredAndBackRestoresTheStoredValues()
+		{
+			string name = "Pat " + Guid.NewGuid();
+			People.onlyActive(name, 1500);
+			string renamed = "Patricia " + Guid.NewGuid();
+			Timer messages = Ui.answerMessages("OK");
+			using (GoalOverviewForm form = start())
+				settings<Profile>(form, "pbBreakfast_Click", profile =>
+				{
+					Ui.get<Control>(profile, "nameBox").Text = renamed;
+					Ui.get<STrackBar>(profile, "weightTrackbar").Value = 162;
+					Ui.click(profile, "pbValidate_Click_1");
+					Ui.get<Control>(profile, "nameBox").Text = "Not kept";
+					Ui.get<DateTimePicker>(profile, "dobBox").Value = new DateTime(1999, 1, 1);
+					Ui.click(profile, "pbExit_Click");
+				});
+			messages.Stop();
+
+			Assert.Equal(renamed, People.active().Name);
+			Assert.Equal(new DateTime(1980, 5, 17), People.active().getDOB());
+			Person stored = People.retrieve(renamed);
+			Assert.Equal(162, stored.getActiveWeight().getWeight());
+			Assert.Equal(2, stored.Weights.size());
+			Assert.Equal(new DateTime(1980, 5, 17), stored.getDOB());
+		}
+	}
+}
