@@ -355,9 +355,10 @@ namespace Elvotra
                     if (qq == DialogResult.Yes)
                     {
                         MessageBox.Show("Install will begin once the download is complete");
-                        appUpdater.BeginDownload(pmfToUpdate);
+                        // Subscribed first: the download may complete before BeginDownload returns.
                         appUpdater.DownloadCompleted += new DownloadCompletedEventHandler(onDownloadCompleted);
                         appUpdater.PendingUpdatesDetected += new PendingUpdatesDetectedEventHandler(onPendingUpdatesDetected);
+                        appUpdater.BeginDownload(pmfToUpdate);
                     }
                 }
             }

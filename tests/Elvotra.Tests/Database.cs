@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
 using Elvotra.business.code.service;
 using Elvotra.business.constants;
 using Elvotra.business.person.service;
@@ -26,8 +25,6 @@ namespace Elvotra.Tests
 		{
 			File.Copy(Path.Combine(Path.GetDirectoryName(typeof(Database).Assembly.Location), "NutriCIS.sdf"), path);
 			Utilities.setDatabase(path);
-			// The program's update check looks for its server at start; here it finds none.
-			WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:9");
 		}
 	}
 
