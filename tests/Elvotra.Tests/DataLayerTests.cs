@@ -55,19 +55,8 @@ namespace Elvotra.Tests
 		[Fact]
 		public void PersonIsStoredWithWeightHeightGoalAndUserIdAndReadBackAsActive()
 		{
-			Person aPerson = newPerson("Ada " + Guid.NewGuid());
-			Weight aWeight = implementations.createWeight();
-			aWeight.setWeight(150); aWeight.setUnits("lbs"); aWeight.setWeightDate(DateTime.Now); aWeight.setActive(true);
-			aWeight.setParent(aPerson);
-			aPerson.Weights.add(aWeight);
-			Height aHeight = implementations.createHeight();
-			aHeight.setHeight(65); aHeight.setUnits("inches"); aHeight.setHeightDate(DateTime.Now); aHeight.setActive(true);
-			aHeight.setParent(aPerson);
-			aPerson.Heights.add(aHeight);
-			Goal aGoal = implementations.createGoal();
-			aGoal.setCalories(1800); aGoal.setTargetWeight(140); aGoal.setUnits("lbs"); aGoal.setStartDate(DateTime.Now); aGoal.setActive(true);
-			aGoal.setParent(aPerson);
-			aPerson.Goals.add(aGoal);
+			string name = "Ada " + Guid.NewGuid();
+			Person aPerson = People.onlyActive(name, 1800);
 			UserID anId = implementations.createUserID();
 			anId.email = "ada@example.com"; anId.password = "secret"; anId.setIDType(code(CodeConstants.IDTYPE, "Live")); anId.setActive(true);
 			anId.setParent(aPerson);
@@ -75,7 +64,7 @@ namespace Elvotra.Tests
 
 			persons.store(aPerson);
 
-			Person stored = retrieve(aPerson.Name);
+			Person stored = retrieve(name);
 			Assert.True(stored.isActive());
 			Assert.Equal("F", stored.getGender().CodeString);
 			Assert.Equal(new DateTime(1980, 5, 17), stored.getDOB());

@@ -36,6 +36,15 @@ namespace Elvotra.Tests
 		public static ImplementationService implementations = factory.getImplementationService();
 		public static PersonSearchParameterFactory search = PersonSearchParameterFactory.getInstance();
 
+		// The main screen as Program.Main opens it, once its start-up is done.
+		public static GoalOverviewForm mainScreen()
+		{
+			GoalOverviewForm form = new GoalOverviewForm();
+			form.Show();
+			Assert.True(Ui.pumpUntil(() => !Ui.get<Bornander.UI.ProgressBar.ProgressBar>(form, "progressBar10").Visible), "the start-up did not finish");
+			return form;
+		}
+
 		public static Code code(string type, string value)
 		{
 			return (Code)factory.getCodeService().getCache(type).get(value);

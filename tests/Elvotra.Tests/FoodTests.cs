@@ -17,14 +17,6 @@ namespace Elvotra.Tests
 	[Collection("Database")]
 	public class FoodTests
 	{
-		static GoalOverviewForm start()
-		{
-			GoalOverviewForm form = new GoalOverviewForm();
-			form.Show();
-			Assert.True(Ui.pumpUntil(() => !Ui.get<Bornander.UI.ProgressBar.ProgressBar>(form, "progressBar10").Visible));
-			return form;
-		}
-
 		static Control.ControlCollection rows(Form form)
 		{
 			return Ui.get<SmoothListbox>(form, "smoothListBox").Items;
@@ -61,7 +53,7 @@ namespace Elvotra.Tests
 			string shownCalories = null;
 			int found = 0;
 			Timer messages = Ui.answerMessages("OK");
-			using (GoalOverviewForm form = start())
+			using (GoalOverviewForm form = People.mainScreen())
 			{
 				string header = null;
 				Ui.answer<AddFood>(addFood =>
@@ -149,7 +141,7 @@ namespace Elvotra.Tests
 			string soup = "Soup " + Guid.NewGuid().ToString("N");
 			string stew = "Stew " + Guid.NewGuid().ToString("N");
 			Timer messages = Ui.answerMessages("OK");
-			using (GoalOverviewForm form = start())
+			using (GoalOverviewForm form = People.mainScreen())
 			{
 				createFood(soup, "250", false);
 				Ui.click(form, "pbAddFood_Click");
@@ -178,7 +170,7 @@ namespace Elvotra.Tests
 			Person aPerson = People.onlyActive("Fi " + Guid.NewGuid(), 1500);
 			Ui.messages.Clear();
 			Timer messages = Ui.answerMessages("OK");
-			using (GoalOverviewForm form = start())
+			using (GoalOverviewForm form = People.mainScreen())
 			{
 				createFood("", "100", true, true);
 				Ui.click(form, "pbAddFood_Click");

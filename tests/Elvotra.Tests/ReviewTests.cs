@@ -46,9 +46,7 @@ namespace Elvotra.Tests
 			eat(aDay, "D", "05064", "Chicken", 284, 1);
 			People.persons.store(aPerson);
 
-			GoalOverviewForm form = new GoalOverviewForm();
-			form.Show();
-			Assert.True(Ui.pumpUntil(() => !Ui.get<Bornander.UI.ProgressBar.ProgressBar>(form, "progressBar10").Visible));
+			GoalOverviewForm form = People.mainScreen();
 			List<string> before = null, after = null;
 			string servingsShown = null;
 			Timer messages = Ui.answerMessages("OK");

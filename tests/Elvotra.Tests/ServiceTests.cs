@@ -19,14 +19,6 @@ namespace Elvotra.Tests
 			return path;
 		}
 
-		static GoalOverviewForm start()
-		{
-			GoalOverviewForm form = new GoalOverviewForm();
-			form.Show();
-			Assert.True(Ui.pumpUntil(() => !Ui.get<Bornander.UI.ProgressBar.ProgressBar>(form, "progressBar10").Visible));
-			return form;
-		}
-
 		[Fact]
 		public void LiveIdIsValidatedAgainstTheSignInService()
 		{
@@ -37,7 +29,7 @@ namespace Elvotra.Tests
 			People.onlyActive("Val " + Guid.NewGuid(), 1500);
 			Ui.messages.Clear();
 			Timer messages = Ui.answerMessages("OK");
-			using (GoalOverviewForm form = start())
+			using (GoalOverviewForm form = People.mainScreen())
 			{
 				Ui.answer<Setting>(setting =>
 				{
@@ -79,7 +71,7 @@ namespace Elvotra.Tests
 				People.onlyActive("Upd " + Guid.NewGuid(), 1500);
 				Ui.messages.Clear();
 				Timer messages = Ui.answerMessages("No");
-				using (GoalOverviewForm form = start())
+				using (GoalOverviewForm form = People.mainScreen())
 					Assert.True(Ui.pumpUntil(() => server.Requests.Count > 0, 10));
 				Ui.pumpUntil(() => false, 1);
 				Assert.Equal(new[] { "GET /Applications/activefile.txt" }, server.Requests.ToArray());
@@ -87,7 +79,7 @@ namespace Elvotra.Tests
 				Directory.CreateDirectory(Path.Combine(updates, "1.4.0"));
 				File.WriteAllText(Path.Combine(updates, "activefile.txt"), "1.4.0");
 				File.WriteAllText(Path.Combine(updates, "1.4.0", "manifest.xml"), "<manifests version=\"1.4.0\"></manifests>");
-				using (GoalOverviewForm form = start())
+				using (GoalOverviewForm form = People.mainScreen())
 					Assert.True(Ui.pumpUntil(() => server.Requests.Count == 3, 10), string.Join("|", server.Requests));
 				Ui.pumpUntil(() => false, 1);
 				messages.Stop();

@@ -11,14 +11,6 @@ namespace Elvotra.Tests
 	[Collection("Database")]
 	public class SettingsTests
 	{
-		static GoalOverviewForm start()
-		{
-			GoalOverviewForm form = new GoalOverviewForm();
-			form.Show();
-			Assert.True(Ui.pumpUntil(() => !Ui.get<Bornander.UI.ProgressBar.ProgressBar>(form, "progressBar10").Visible));
-			return form;
-		}
-
 		// Opens one screen of Setting from the main screen; the answer runs on that screen.
 		static void settings<TForm>(GoalOverviewForm form, string button, Action<TForm> answerIt) where TForm : Form
 		{
@@ -38,7 +30,7 @@ namespace Elvotra.Tests
 			People.onlyActive(name, 1500);
 			string dailyCalories = null;
 			Timer messages = Ui.answerMessages("OK");
-			using (GoalOverviewForm form = start())
+			using (GoalOverviewForm form = People.mainScreen())
 			{
 				settings<AddUpdateGoal>(form, "pbDelete_Click_1", goal =>
 				{
@@ -69,7 +61,7 @@ namespace Elvotra.Tests
 			People.onlyActive(name, 1500);
 			Ui.messages.Clear();
 			Timer messages = Ui.answerMessages("OK");
-			using (GoalOverviewForm form = start())
+			using (GoalOverviewForm form = People.mainScreen())
 				settings<DetailSettings>(form, "pbUpdateQuantity_Click_1", details =>
 				{
 					Ui.get<Control>(details, "liveid").Text = "not an address";
@@ -94,7 +86,7 @@ namespace Elvotra.Tests
 			People.onlyActive(name, 1500);
 			string renamed = "Patricia " + Guid.NewGuid();
 			Timer messages = Ui.answerMessages("OK");
-			using (GoalOverviewForm form = start())
+			using (GoalOverviewForm form = People.mainScreen())
 				settings<Profile>(form, "pbBreakfast_Click", profile =>
 				{
 					Ui.get<Control>(profile, "nameBox").Text = renamed;

@@ -18,14 +18,6 @@ namespace Elvotra.Tests
 	[Collection("Database")]
 	public class StartTests
 	{
-		static GoalOverviewForm start()
-		{
-			GoalOverviewForm form = new GoalOverviewForm();
-			form.Show();
-			Assert.True(Ui.pumpUntil(() => !Ui.get<Bornander.UI.ProgressBar.ProgressBar>(form, "progressBar10").Visible), "the start-up did not finish");
-			return form;
-		}
-
 		static string text(Form form, string label)
 		{
 			return Ui.get<Control>(form, label).Text;
@@ -39,7 +31,7 @@ namespace Elvotra.Tests
 			Ui.messages.Clear();
 			Timer messages = Ui.answerMessages("OK");
 			Ui.answerFileDialog(Database.path);
-			using (GoalOverviewForm form = start())
+			using (GoalOverviewForm form = People.mainScreen())
 			{
 				Assert.Contains("Database not found.  Please set location of database", Ui.messages);
 				Assert.Equal(Database.path, Utilities.getDatabase());
@@ -47,7 +39,7 @@ namespace Elvotra.Tests
 			}
 
 			Ui.messages.Clear();
-			using (GoalOverviewForm form = start())
+			using (GoalOverviewForm form = People.mainScreen())
 				Assert.Equal("1800 KCal remaining", text(form, "lblRemaining"));
 			messages.Stop();
 			Assert.Empty(Ui.messages);
@@ -82,7 +74,7 @@ namespace Elvotra.Tests
 			});
 			Ui.answer<SetupDetailSettings>(details => Ui.click(details, "pbExit_Click_1"));
 
-			using (GoalOverviewForm form = start())
+			using (GoalOverviewForm form = People.mainScreen())
 			{
 				messages.Stop();
 				Person stored = People.retrieve(name);
@@ -132,7 +124,7 @@ namespace Elvotra.Tests
 			lunch.Foods.add(aFood);
 			People.persons.store(aPerson);
 
-			using (GoalOverviewForm form = start())
+			using (GoalOverviewForm form = People.mainScreen())
 			{
 				RoundGauge gauge = Ui.get<RoundGauge>(form, "agauge");
 				Assert.Equal(210, gauge.Value);
@@ -161,6 +153,17 @@ namespace Elvotra.Tests
 				Assert.Equal(shown[9], text(form, "activePerson"));
 				Assert.Equal("43 Protein(g)  remaining", text(form, "lblRemaining"));
 			}
+		}
+
+		[Fact]
+		public void ExitClosesTheProgram()
+		{
+			People.onlyActive("Ex " + Guid.NewGuid(), 1500);
+			GoalOverviewForm form = People.mainScreen();
+			Ui.click(form, "alphaImageButton1_Click");
+			Ui.pumpUntil(() => form.IsDisposed, 5);
+			Assert.True(form.IsDisposed);
+			Assert.Empty(Application.OpenForms);
 		}
 	}
 }
