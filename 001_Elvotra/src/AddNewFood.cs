@@ -511,6 +511,13 @@ namespace Elvotra
 			try
 			{
 				aFood.description=textBox1.Text;
+				// In edit mode the rows show the values of the servings chosen; the food keeps those
+				// of one serving, which the rows multiply again.
+				if(isEdit)
+				{
+					foreach(NutritionListItem aControl in this.smoothListBox.Items)
+						aControl.getNutrient().amount=aControl.getNutrient().amount/aFood.amount;
+				}
 				aFood.calories=getCalories();
 				if(aFood.amountDescription==string.Empty)
 				{

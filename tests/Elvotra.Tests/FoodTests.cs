@@ -180,5 +180,35 @@ namespace Elvotra.Tests
 			Assert.Empty(ownFoods(""));
 			Assert.Null(logged(aPerson, "D"));
 		}
+		[Fact]
+		public void OwnFoodLoggedForSeveralServingsKeepsItsValuesOfOneServing()
+		{
+			Person aPerson = People.onlyActive("Ow " + Guid.NewGuid(), 1500);
+			Elvotra.reffood.model.RefFood aFood = People.implementations.createRefFood();
+			string name = "Mine " + Guid.NewGuid().ToString("N");
+			aFood.setId(new PersistentIdImpl(Guid.NewGuid()));
+			aFood.foodnumber = Guid.NewGuid().ToString(); aFood.description = name; aFood.category = "3600";
+			aFood.gramweight = 100; aFood.amount = 1; aFood.amountDescription = "Each"; aFood.calories = 250;
+			foreach (Nutrient aNutrient in aFood.AllNutrients)
+				aNutrient.amount = aNutrient.nutrientType == 0 ? 250 : aNutrient.nutrientType == 9 ? 10 : 0;
+			People.factory.getFoodService().storeRefFood(aFood);
+
+			using (GoalOverviewForm form = People.mainScreen())
+			{
+				Ui.answer<AddNewFood>(add =>
+				{
+					loaded(add);
+					Ui.get<NumericUpDown>(add, "majorNumber").Value = 2;
+					Ui.click(add, "pbAddFood_Click_1");
+				});
+				Ui.click(new RefFoodListItem(ownFoods(name)[0], People.code(CodeConstants.MEALTYPE, "D")), "RefFoodListItem_Click");
+			}
+
+			Assert.Equal(500, logged(aPerson, "D").totalservingcalories);
+			Elvotra.reffood.model.RefFood stored = ownFoods(name)[0];
+			Assert.Equal(250, stored.gramweight * stored.calories / 100);
+			foreach (Nutrient aNutrient in stored.Nutrients)
+				Assert.Equal(aNutrient.nutrientType == 0 ? 250 : 10, aNutrient.amount);
+		}
 	}
 }
