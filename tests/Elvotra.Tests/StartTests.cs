@@ -48,7 +48,6 @@ namespace Elvotra.Tests
 		[Fact]
 		public void FirstRunSetsUpThePersonAndTheGoal()
 		{
-			People.onlyActive("Old " + Guid.NewGuid(), 1500).setActive(false);
 			foreach (Person p in People.persons.retrievePersons(People.search.isActiveSearchParameter(true)))
 			{
 				p.setActive(false);

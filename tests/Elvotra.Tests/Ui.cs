@@ -35,11 +35,6 @@ namespace Elvotra.Tests
 			method(target.GetType(), handler).Invoke(target, new object[] { target, EventArgs.Empty });
 		}
 
-		public static object call(object target, string name, params object[] args)
-		{
-			return method(target.GetType(), name).Invoke(target, args);
-		}
-
 		static MethodInfo method(Type type, string name)
 		{
 			for (; type != null; type = type.BaseType)
