@@ -26,8 +26,9 @@ namespace Elvotra
 
             background = new ListBackgroundImage();
             background.Dock = DockStyle.Fill;
-            background.Image = Utilities.getImage("listbackground");
-            background.SizeMode = PictureBoxSizeMode.StretchImage;
+            // Beneath the text that ListBackgroundImage paints.
+            background.BackgroundImage = Utilities.getImage("listbackground");
+            background.BackgroundImageLayout = ImageLayout.Stretch;
             background.setFood(aFood);
             background.Click += new EventHandler(this.RefFoodListItem_Click);
             Controls.Add(background);

@@ -11,6 +11,8 @@ namespace AlphaMobileControls
 	{
 		public AlphaForm()
 		{
+			// Forms open where their designer puts them, at (0, 0), as on the device.
+			StartPosition = FormStartPosition.Manual;
 		}
 	}
 
