@@ -152,6 +152,9 @@ namespace Elvotra.commons.database {
                     conn.commit();
                     conn.close();
                     conn = null;
+                    // The tracking is cleared only after the commit, so a failed store can be
+                    // retried.
+                    aPersistentList.makeCleanAll();
                 }
             } finally {
                 if (conn != null) {
@@ -174,8 +177,7 @@ namespace Elvotra.commons.database {
                     insertAll(conn, aPersistentList.getAddedList(), arguments);
                     storeAll(conn, aPersistentList.getReplacedList(), arguments);
                 }
-                // Runs whether or not anything was written, and before the caller commits.
-                aPersistentList.makeCleanAll();
+                // The list is left dirty: the caller cleans it once its transaction is committed.
             }
         }
 

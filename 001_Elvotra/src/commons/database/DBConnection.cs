@@ -166,6 +166,7 @@ namespace Elvotra.commons.database
 
                 setValues(stmt, secondValues);
                 stmt.ExecuteNonQuery();
+                close(stmt);
             }
         }
 
@@ -212,6 +213,11 @@ namespace Elvotra.commons.database
             {
                 throw e;
             }
+            finally
+            {
+                // getResult has read its rows and closed the result set.
+                close(stmt);
+            }
         }
 
         public Result retrieveAll(String sql, List<string> values, DBBroker aDBBroker, int max, PersistentObject aPersisentObject)
@@ -235,6 +241,11 @@ namespace Elvotra.commons.database
             catch (Exception e)
             {
                 throw e;
+            }
+            finally
+            {
+                // getResult has read its rows and closed the result set.
+                close(stmt);
             }
         }
 
@@ -301,7 +312,11 @@ namespace Elvotra.commons.database
                 // Commit and rollback need begin() first when useTransaction is set, or tx is
                 // null.
                 if (useTransaction)
+                {
                     tx.Commit(CommitMode.Immediate);
+                    // Later commands run outside the finished transaction.
+                    tx = null;
+                }
             }
             catch (Exception e)
             {
@@ -316,6 +331,7 @@ namespace Elvotra.commons.database
                 if (useTransaction)
                 {
                     tx.Rollback();
+                    tx = null;
                 }
             }
             catch (Exception e)

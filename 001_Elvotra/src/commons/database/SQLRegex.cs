@@ -61,7 +61,8 @@ namespace Elvotra.commons.database
 					value = values[i].ToString();
 				}
 				// Each value is wrapped in single quotes.
-				target = target.Replace( @"\?", "'" + value + "'" );
+				// The first placeholder left takes the value.
+				target = new System.Text.RegularExpressions.Regex( @"\?" ).Replace( target, delegate( System.Text.RegularExpressions.Match m ) { return "'" + value + "'"; }, 1 );
 			}
 			return target;
 		}
@@ -77,7 +78,7 @@ namespace Elvotra.commons.database
             for (int i = 0; i < values.Count; i++) {
                 // A null entry concatenates as an empty string, so it is logged as ''.
                 string value = values[i];
-                target = target.Replace(@"\?", "'" + value + "'");
+                target = new System.Text.RegularExpressions.Regex(@"\?").Replace(target, delegate(System.Text.RegularExpressions.Match m) { return "'" + value + "'"; }, 1);
             }
             return target;
         }

@@ -109,15 +109,19 @@ namespace Elvotra.commons.model
 
         public int hashCode()
         {
-            // use it as this class will eventually be a key.
-            return ids.GetHashCode();
+            // use it as this class will eventually be a key. Built from the parts, so equal ids
+            // hash alike.
+            int hash = 17;
+            foreach (Object id in ids)
+                hash = hash * 31 + (id == null ? 0 : id.GetHashCode());
+            return hash;
         }
 
 
 
 
         /// <summary>
-        /// An id with no parts equals only itself.
+        /// An id with no non-null part equals only itself.
         /// </summary>
         public bool equals(Object o)
         {
@@ -142,7 +146,7 @@ namespace Elvotra.commons.model
 
         public Boolean hasValue()
         {
-            return ids.Count > 0;
+            return ids.Exists(delegate(Object id) { return id != null; });
         }
 
         /// <summary>

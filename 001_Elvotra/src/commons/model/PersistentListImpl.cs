@@ -48,7 +48,8 @@ namespace Elvotra.commons.model
         }
         /// <summary>
         /// Each item is duplicated with copy(). A copy whose source item was in the added list is
-        /// recorded as added here too, so a later store still inserts it.
+        /// recorded as added here too, so a later store still inserts it. The removed items are
+        /// copied into a list of the copy's own.
         /// </summary>
         protected PersistentListImpl(PersistentList aPersistentList)
         {
@@ -56,7 +57,7 @@ namespace Elvotra.commons.model
             dataLoader = ((PersistentListImpl)aPersistentList).dataLoader;
             dataLoaded = ((PersistentListImpl)aPersistentList).dataLoaded;
             removedItems = new List<Persistable>();
-            removedItems = ((PersistentListImpl)aPersistentList).removedItems;
+            removedItems.AddRange(((PersistentListImpl)aPersistentList).removedItems);
             addedItems = new List<Persistable>();
             IEnumerator<Persistable> i = ((PersistentListImpl)aPersistentList).list.GetEnumerator();
             while (i.MoveNext())
@@ -177,12 +178,12 @@ namespace Elvotra.commons.model
         }
 
         /// <summary>
-        /// Hands back the same backing list as getUnmodifableList, loaded if needed.
+        /// Hands back a new list holding the items of the backing list, loaded if needed.
         /// </summary>
         public List<Persistable> getModifableListCopy()
         {
             List<Persistable> number0 = new List<Persistable>();
-            number0 = getPopulatedList();
+            number0.AddRange(getPopulatedList());
             return number0;
         }
 

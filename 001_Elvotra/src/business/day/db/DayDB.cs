@@ -52,7 +52,7 @@ namespace Elvotra.business.day.db
 
             object[] arguments = { aPersistentId.getFirstId() };
 
-            List<Persistable> days = retrieveAll(conn, DayFilter.SELECT_SQL, arguments, this, null);
+            List<Persistable> days = retrieveAll(conn, DayFilter.SELECT_BY_ID_SQL, arguments, this, null);
             if (days.Count > 0)
                 result = days[0];
 

@@ -34,6 +34,8 @@ namespace Elvotra.business.day.db
         /// among the selected columns.
         /// </summary>
         public static String SELECT_SQL = SELECT + BASE_SELECT_ALL_SQL + WHERE + ID_CLAUSE;
+        // One row by its own id, for select.
+        public static String SELECT_BY_ID_SQL = SELECT + BASE_SELECT_ALL_SQL + WHERE + " DayID = ? ";
 
 
         public static String DELETE_SQL = "DELETE FROM Day WHERE  DayID = ?";

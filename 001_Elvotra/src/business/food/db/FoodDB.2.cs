@@ -51,7 +51,7 @@ namespace Elvotra.business.food.db {
             object[] arguments = new object[] { aPersistentId.getFirstId() };
 
             // Only the first matching row is kept. If nothing matches, null is returned.
-            List<Persistable> foods = retrieveAll(conn, FoodFilter.SELECT_SQL, arguments, this, null);
+            List<Persistable> foods = retrieveAll(conn, FoodFilter.SELECT_BY_ID_SQL, arguments, this, null);
 
             if (foods.Count > 0) {
                 aFood = foods[0];

@@ -45,6 +45,8 @@ namespace Elvotra.business.food.db
 
         public static String BASE_SELECT_ALL_SQL = Person_SQL + " FROM DailyFood  ";
         public static String SELECT_SQL = SELECT + BASE_SELECT_ALL_SQL + WHERE + ID_CLAUSE;
+        // One row by its own id, for select.
+        public static String SELECT_BY_ID_SQL = SELECT + BASE_SELECT_ALL_SQL + WHERE + " FoodID = ? ";
         public static String DELETE_SQL = "DELETE FROM DailyFood WHERE  FoodID = ?";
         /// <summary>
         /// Eleven positional parameters: MealID first, FoodID second, PersonID last. MealType and

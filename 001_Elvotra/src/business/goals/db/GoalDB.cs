@@ -47,7 +47,7 @@ namespace Elvotra.business.goals.db
 			Object[] values = new Object[]{ aPersistentId.getFirstId() };
 
 			// Only the first matching row is used; null is returned when no row matches.
-			List<Persistable> list = retrieveAll(conn, GoalFilter.SELECT_SQL, values, this, null);
+			List<Persistable> list = retrieveAll(conn, GoalFilter.SELECT_BY_ID_SQL, values, this, null);
 
 			if( list.Count > 0 )
 				aGoal = list[0];

@@ -30,6 +30,8 @@ namespace Elvotra.business.goals.db
         /// </summary>
         public static String SELECT_SQL = SELECT + BASE_SELECT_ALL_SQL + WHERE +
             ID_CLAUSE;
+        // One row by its own id, for select.
+        public static String SELECT_BY_ID_SQL = SELECT + BASE_SELECT_ALL_SQL + WHERE + " GoalID = ? ";
 
         public static String DELETE_SQL = "DELETE FROM Goals WHERE  GoalID = ?";
 

@@ -63,7 +63,7 @@ namespace Elvotra.business.height.db
         {
             Persistable anHeight = null;
             object[] parameters = { aPersistentId.getFirstId() };
-            List<Persistable> lHeights = base.retrieveAll(conn, HeightFilter.SELECT_SQL, parameters, this, null);
+            List<Persistable> lHeights = base.retrieveAll(conn, HeightFilter.SELECT_BY_ID_SQL, parameters, this, null);
 
             // An id with no row yields null. If several rows match, only the first is returned.
             if (lHeights.Count > 0)

@@ -46,6 +46,8 @@ namespace Elvotra.business.height.db
 
         public static String BASE_SELECT_ALL_SQL = Person_SQL + " FROM HeightHistory  ";
         public static String SELECT_SQL = SELECT + BASE_SELECT_ALL_SQL + WHERE + ID_CLAUSE;
+        // One row by its own id, for select.
+        public static String SELECT_BY_ID_SQL = SELECT + BASE_SELECT_ALL_SQL + WHERE + " HeightID = ? ";
         public static String DELETE_SQL = "DELETE FROM HeightHistory WHERE  HeightID = ?";
         /// <summary>
         /// Parameters are positional: PersonID is bound first and HeightID sixth. In UPDATE_SQL,

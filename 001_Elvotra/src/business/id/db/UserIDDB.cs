@@ -49,7 +49,7 @@ namespace Elvotra.business.id.db
 
 			object[] arguments = { aPersistentId.getFirstId() };
 
-            List<Persistable> useridList = retrieveAll(conn, UserIDFilter.SELECT_SQL, arguments, this, null);
+            List<Persistable> useridList = retrieveAll(conn, UserIDFilter.SELECT_BY_ID_SQL, arguments, this, null);
 			if (useridList.Count > 0)
 				result = useridList[0];
 

@@ -39,6 +39,8 @@ namespace Elvotra.business.id.db
         /// </summary>
         public static String SELECT_SQL =
             SELECT + BASE_SELECT_ALL_SQL + WHERE + ID_CLAUSE;
+        // One row by its own id, for select.
+        public static String SELECT_BY_ID_SQL = SELECT + BASE_SELECT_ALL_SQL + WHERE + " userid = ? ";
 
         public static String DELETE_SQL =
                 "DELETE FROM PersonID WHERE  userid = ?";

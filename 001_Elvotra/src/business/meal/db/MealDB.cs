@@ -40,7 +40,7 @@ namespace Elvotra.business.meal.db
         protected override Persistable select(DBConnection conn, PersistentId aPersistentId, object[] unused)
         {
             object[] arguments = { aPersistentId.getFirstId() };
-            List<Persistable> meals = retrieveAll(conn, MealFilter.SELECT_SQL, arguments, this, null);
+            List<Persistable> meals = retrieveAll(conn, MealFilter.SELECT_BY_ID_SQL, arguments, this, null);
             return meals.Count > 0 ? meals[0] : null;
         }
 

@@ -30,6 +30,8 @@ namespace Elvotra.business.meal.db
 		/// or they concatenate as empty strings.
 		/// </summary>
 		public static string SELECT_SQL = SELECT + BASE_SELECT_ALL_SQL + WHERE + ID_CLAUSE;
+		// One row by its own id, for select.
+		public static string SELECT_BY_ID_SQL = SELECT + BASE_SELECT_ALL_SQL + WHERE + " MealID = ? ";
 
 		public static string DELETE_SQL = "DELETE FROM Meals WHERE  MealID = ?";
 

@@ -93,9 +93,12 @@ namespace Elvotra.business.person.db
 
             String value = id.getName ( );
 
-            // An empty name is searched as "%".
+            // An empty name is searched as "%", with like, so it matches every name.
             if ( value.Length == 0 )
+            {
                 value = "%";
+                where = WILD_CLAUSE;
+            }
  
             searchArguments.AddLast ( value );
 

@@ -69,7 +69,8 @@ namespace Elvotra.business.person.db
 				aPerson = convertPerson(rs, index);
 				// The person is marked clean after it is built, so the values just read do not
 				// count as unsaved changes.
-				aPerson.makeClean();
+				if (aPerson != null)
+					aPerson.makeClean();
 			}
 			catch (Exception e)
 			{

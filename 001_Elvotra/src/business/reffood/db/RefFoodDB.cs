@@ -326,7 +326,8 @@ namespace Elvotra.business.reffood.db
             // not in the GROUP BY list, so it has to be an aggregate alias in the generated
             // select. Rows come out with the highest Expr1 first.
             string lQuery =lSearchClause.getSearchQuery() + "   GROUP BY FoodNo, Food_Desc, Unit_Desc, SingleServWght, FdGrp_Cd, Calories  ORDER BY Expr1 DESC ";
-            bool invalid = checkReserved(lQuery);
+            // The generated clause is checked, before the GROUP BY is appended.
+            bool invalid = checkReserved(lSearchClause.getSearchQuery());
 
             DataIterator lIter = invalid ? new DBDataIterator(null, null, null) : retrieve(lQuery, arguments, this);
 

@@ -38,11 +38,15 @@ namespace Elvotra.business.refFood.model
             {
                 throw new ArgumentException("Object is not of type Nutrient.");
             }
-            // Only x is checked here. An x with nutrientType 9 compares greater than any y,
-            // including another 9. All other pairs sort ascending by nutrientType.
+            // Type 9 sorts after every other type and equal to another 9. All other pairs sort
+            // ascending by nutrientType.
             if ((val1.nutrientType == 9))
             {
-                return 1;
+                return (val2.nutrientType == 9) ? 0 : 1;
+            }
+            else if ((val2.nutrientType == 9))
+            {
+                return -1;
             }
             else
             {

@@ -38,7 +38,7 @@ namespace Elvotra.business.weight.db {
         protected  override Persistable select(DBConnection conn, PersistentId aPersistentId, Object[] unused) {
             Persistable aWeight = null;
             Object[] select={aPersistentId.getFirstId()};
-            List<Persistable> weights = retrieveAll(conn, WeightFilter.SELECT_SQL, select, this,null);
+            List<Persistable> weights = retrieveAll(conn, WeightFilter.SELECT_BY_ID_SQL, select, this,null);
             // When no row is found the result is null rather than an exception; any extra rows are
             // ignored.
             if (weights.Count > 0){

@@ -31,6 +31,8 @@ namespace Elvotra.business.weight.db
 
         //SELECT SQL Method8
         public static string SELECT_SQL = SELECT + BASE_SELECT_ALL_SQL + WHERE + ID_CLAUSE;
+        // One row by its own id, for select.
+        public static string SELECT_BY_ID_SQL = SELECT + BASE_SELECT_ALL_SQL + WHERE + " WeightID = ? ";
 
         //DELETE SQL Method-6
         public static string DELETE_SQL = "DELETE FROM WeightHistory WHERE " + " WeightID = ?";

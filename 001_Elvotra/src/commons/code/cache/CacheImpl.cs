@@ -168,8 +168,15 @@ namespace Elvotra.commons.code.cache
         {
             CacheEntry entry = new CacheEntryImpl(key, val);
             object result = null;
+            // A key already cached has its value replaced, and the previous value is returned.
+            CacheEntry previous = (CacheEntry)this.store[key];
+            if (previous != null)
+            {
+                this.store[key] = entry;
+                return previous.getElement();
+            }
             // When the cache is full, one entry is evicted before adding. The returned value is
-            // the evicted element, not a previous value under the same key.
+            // then the evicted element.
             if (((this.maxSize > 0)
                 && (this.store.Count >= this.maxSize)))
             {
@@ -181,7 +188,6 @@ namespace Elvotra.commons.code.cache
                     result = removed.getElement();
                 }
             }
-            // A key that is already present makes Hashtable.Add throw ArgumentException.
             this.store.Add(key, entry);
             return result;
         }
@@ -241,7 +247,7 @@ namespace Elvotra.commons.code.cache
                 // survive.
                 this.store.Clear();
                 this.loader.load(this);
-                this.lastLoadTime = default(DateTime);
+                this.lastLoadTime = DateTime.Now;
                 this.refreshPolicy.cacheLoaded(this.lastLoadTime);
             }
             this.forceLoad = false;
