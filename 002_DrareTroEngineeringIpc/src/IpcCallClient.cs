@@ -90,6 +90,10 @@ namespace DrareTro.Engineering.Ipc
 		{
 			if(!disposed)
 			{
+				if(requestQueue!=null)
+					requestQueue.Dispose();
+				if(responseQueue!=null)
+					responseQueue.Dispose();
 			}
 			disposed=true;
 		}
@@ -103,7 +107,8 @@ namespace DrareTro.Engineering.Ipc
 		public TOut Exec(TIn requestData)
 		{
 			IpcCallMessage<TIn> requestMessage=new IpcCallMessage<TIn>(Id,Guid.NewGuid(),requestData,chunkSize);
-			IpcCallMessage<TOut> responseMessage=new IpcCallMessage<TOut>();
+			// The reply must carry this call's IDs: a late reply to an earlier call is skipped.
+			IpcCallMessage<TOut> responseMessage=new IpcCallMessage<TOut>(Id,requestMessage.MessageId);
 
 			bool again=true;
 			// The budget of this call; the Timeout set on the client stays as it is for the next call.

@@ -26,6 +26,16 @@ namespace DrareTro.Engineering.Ipc
             dataStream = new MemoryStream();
         }
 
+        /// <summary>
+        /// Empty message for receiving the reply to one call: chunks of any other client or
+        /// message are refused by Add.
+        /// </summary>
+        public IpcCallMessage(Guid clientId, Guid messageId) : this()
+        {
+            this.clientId = clientId;
+            this.messageId = messageId;
+        }
+
         // create new ipc call message with the specified data.This is used when an application wants to create a request.
         public IpcCallMessage(Guid clientId, Guid messageId, TData data, int chunkSize)     
         {
@@ -148,7 +158,16 @@ namespace DrareTro.Engineering.Ipc
 
                 dataStream.Seek(0, 0);
 
-                data = (TData)xs.Deserialize(dataStream);
+                // A body that does not read as TData is a communication error, not a chunk of
+                // another message.
+                try
+                {
+                    data = (TData)xs.Deserialize(dataStream);
+                }
+                catch (InvalidOperationException e)
+                {
+                    throw new IpcCallCommException(e.Message);
+                }
                 // Returning false means the message is complete and Data holds the deserialized
                 // value.
                 return false;

@@ -95,6 +95,8 @@ namespace DrareTro.Engineering.Ipc
 						responseQueue.Enqueue(chunk);
 						chunk=responseMessage.GetNextChunk();
 					}
+					// The reply stays queued for the client, which holds the reading end.
+					responseQueue.Dispose();
 				}
 				catch
 				{

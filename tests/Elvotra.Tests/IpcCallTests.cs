@@ -62,5 +62,60 @@ namespace Elvotra.Tests
 					Assert.Equal(i+1,client.Exec(new Sum{A=i,B=1}).A);
 			}
 		}
+
+		[Fact]
+		public void LateReplyOfATimedOutCallIsNotTakenForTheNextCall()
+		{
+			string name="late"+Guid.NewGuid().ToString("N");
+			using(IpcCallServer<Sum,Sum> server=new IpcCallServer<Sum,Sum>(factory,name,message=>{if(message.Data.A==1)Thread.Sleep(600);return Add(message);}))
+			using(IpcCallClient<Sum,Sum> client=new IpcCallClient<Sum,Sum>(factory,name))
+			{
+				client.Timeout=200;
+				Assert.Throws<IpcCallTimeoutException>(()=>client.Exec(new Sum{A=1,B=1}));
+				client.Timeout=5000;
+				Assert.Equal(12,client.Exec(new Sum{A=10,B=2}).A);
+			}
+		}
+
+		[Fact]
+		public void ReplyThatDoesNotReadAsTheReplyTypeFailsTheCallAtOnce()
+		{
+			string name="wrong"+Guid.NewGuid().ToString("N");
+			using(IpcCallServer<Sum,Sum> server=new IpcCallServer<Sum,Sum>(factory,name,Add))
+			using(IpcCallClient<Sum,string> client=new IpcCallClient<Sum,string>(factory,name))
+			{
+				client.Timeout=3000;
+				DateTime start=DateTime.Now;
+				Assert.Throws<IpcCallCommException>(()=>client.Exec(new Sum{A=1,B=1}));
+				Assert.True(DateTime.Now-start<TimeSpan.FromSeconds(2));
+			}
+		}
+
+		// The raw queues through the factory see which ends are still open.
+		static bool peerOpen(string queueName,PointToPointMessageQueue.AccessMode mode)
+		{
+			using(IPointToPointMessageQueue aQueue=factory.Create())
+			{
+				aQueue.Initialize(queueName,mode,256,100);
+				return aQueue.RemotePeerPresent;
+			}
+		}
+
+		[Fact]
+		public void AnsweredCallAndDisposedClientLeaveNoQueueOpen()
+		{
+			string name="queues"+Guid.NewGuid().ToString("N");
+			using(IpcCallServer<Sum,Sum> server=new IpcCallServer<Sum,Sum>(factory,name,Add))
+			{
+				IpcCallClient<Sum,Sum> client=new IpcCallClient<Sum,Sum>(factory,name);
+				client.Timeout=5000;
+				Assert.Equal(3,client.Exec(new Sum{A=1,B=2}).A);
+				string replies="__"+name+"__"+client.Id;
+				Assert.False(peerOpen(replies,PointToPointMessageQueue.AccessMode.Read));
+				client.Dispose();
+				Assert.False(peerOpen(replies,PointToPointMessageQueue.AccessMode.Write));
+				Assert.False(peerOpen("__"+name,PointToPointMessageQueue.AccessMode.Read));
+			}
+		}
 	}
 }
