@@ -248,6 +248,9 @@ namespace Elvotra
             // reflects foods added while it was open.
             mealFoods.ShowDialog();
             progressPanel1.updateProgressBar();
+            Day day = Mediator.getActivePerson().getActiveDay();
+            summary.Text = "Day " + day.Date.ToShortDateString() + " " + day.TotalCalories + " KCals";
+            mealFoods.Dispose();
             mealFoods = null;
         }
 

@@ -7,7 +7,7 @@ namespace Elvotra
 {
 	/// <summary>
 	/// Screen for entering a food and logging it to a meal. Nutrient rows are filled by a
-	/// background worker one second after construction, while a marquee progress bar runs.
+	/// background worker one second after the form loads, while a marquee progress bar runs.
 	/// </summary>
 	public class AddNewFood : AlphaMobileControls.AlphaForm
 	{
@@ -199,8 +199,8 @@ namespace Elvotra
 		}
 
 		/// <summary>
-		/// The worker starts at the end of the constructor. DoWorkProc waits one second before
-		/// filling the list, so aFood must be assigned by Load or setRefFood within that time.
+		/// The worker starts when the form loads, after setRefFood or Load has assigned aFood.
+		/// DoWorkProc waits one second before filling the list.
 		/// </summary>
 		public AddNewFood()
 		{
@@ -261,7 +261,6 @@ namespace Elvotra
 			timer1.Enabled = true;
 			timer1.Interval = 20;
 			timer1.Tick += new System.EventHandler(this.timer1_Tick);
-			this.aworker.RunWorkerAsync();
 		}
 	
 		/// <summary>
@@ -425,6 +424,7 @@ namespace Elvotra
 				aFood.amount=Convert.ToDouble(majorNumber.Value+minorNumber.Value/10);
 				addNutrients(aFood);
 			}
+			this.aworker.RunWorkerAsync();
 		}
 
 
@@ -473,19 +473,22 @@ namespace Elvotra
 			}
 			pbAddFood.Enabled=false;
 			Cursor.Current=Cursors.WaitCursor;
-			// A new food is always stored, then ConsumeForm asks whether to log it, and only Yes
-			// logs it. An edited food is re-stored only when changed and its food number passes
+			// A new food is stored, then ConsumeForm asks whether to log it, and only Yes logs
+			// it. An edited food is re-stored only when changed and its food number passes
 			// checkGuid, and it is always logged.
 			if( !isEdit)
 			{
-				addRefFood();	
-				Elvotra.forms.ConsumeForm aform = new Elvotra.forms.ConsumeForm();
-				DialogResult dialog = aform.ShowDialog();
-				if( dialog == DialogResult.Yes ) 
+				// A food that could not be stored is not offered for logging.
+				if(addRefFood())
 				{
-					addDailyFood();
+					Elvotra.forms.ConsumeForm aform = new Elvotra.forms.ConsumeForm();
+					DialogResult dialog = aform.ShowDialog();
+					aform.Dispose();
+					if( dialog == DialogResult.Yes ) 
+					{
+						addDailyFood();
+					}
 				}
-				
 			}
 			else
 			{
@@ -503,10 +506,10 @@ namespace Elvotra
 			Close();
 		}
 		/// <summary>
-		/// Any exception from storing is caught and dropped, and the caller continues. An empty
-		/// unit description becomes "Each".
+		/// An exception from storing is shown to the user and gives false. An empty unit
+		/// description becomes "Each".
 		/// </summary>
-		private void addRefFood()
+		private bool addRefFood()
 		{
 			try
 			{
@@ -525,9 +528,12 @@ namespace Elvotra
 				}
 				afoodservice.storeRefFood(aFood);
 			}
-			catch(System.Exception)
+			catch(System.Exception ex)
 			{
+				System.Windows.Forms.MessageBox.Show("Error: Could not save. Original error: " + ex.Message);
+				return false;
 			}
+			return true;
 		}
 		/// <summary>
 		/// Calories come from the first nutrient of type 0. With no such row, the result is 0.
@@ -697,6 +703,9 @@ namespace Elvotra
 			timer1.Enabled = false;
 			progressBar10.Visible = false;
 			enablebutton();
+			// A fill that failed leaves no rows to save.
+			if (e.Error != null)
+				pbAddFood.Enabled = false;
 		}
 
 		/// <summary>
@@ -715,14 +724,15 @@ namespace Elvotra
 				food.food_desc=getRefFood().description;
 				food.totalservingscount=Convert.ToDouble(this.majorNumber.Value+this.minorNumber.Value/10);
 				// Favourites store calories per serving directly. Others divide the total by the
-				// count, so 300 over 1.5 servings gives 200.
+				// food's amount, so 300 for an amount of 1.5 gives 200. A new food keeps an amount of
+				// 1 whatever the spinners say, and an edited one follows them.
 				if(aFood is Elvotra.business.refFood.model.FavoriteFoodImpl)
 				{
 					food.singleservingcalories=getRefFood().calories;
 				}
 				else	
 				{
-					food.singleservingcalories=getRefFood().totalservingcalories/food.totalservingscount;
+					food.singleservingcalories=getRefFood().totalservingcalories/getRefFood().amount;
 				}
 				food.singleservingweight=getRefFood().gramweight;
 				food.unit_desc=getRefFood().amountDescription;
@@ -737,8 +747,9 @@ namespace Elvotra
 					((Elvotra.meal.model.Meal)getMeal()).Foods.clear();
 				}
 			}
-			catch(System.Exception)
+			catch(System.Exception ex)
 			{
+				System.Windows.Forms.MessageBox.Show("Error: Could not save. Original error: " + ex.Message);
 			}
 		}
 	}

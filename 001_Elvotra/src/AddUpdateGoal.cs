@@ -424,6 +424,9 @@ namespace Elvotra
 			}
 			catch (Exception ex)
 			{
+				// The goals are read again from the database, so the earlier ones stay as stored.
+				Mediator.getActivePerson().Goals.clear();
+				MessageBox.Show("Error: Could not save. Original error: " + ex.Message);
 			}
 
 

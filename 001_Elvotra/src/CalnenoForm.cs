@@ -290,6 +290,7 @@ namespace Elvotra
 
             System.Windows.Forms.DialogResult result = sm.ShowDialog();
 
+            sm.Dispose();
             sm = null;
 
 
@@ -343,6 +344,7 @@ namespace Elvotra
 
             DialogResult result = em.ShowDialog();
 
+            em.Dispose();
             em = null;
         }
 
@@ -355,6 +357,7 @@ namespace Elvotra
             pbGoals.Enabled = true;
 
             DialogResult result = goalOverview.ShowDialog();
+            goalOverview.Dispose();
             goalOverview = null;
         }
 
@@ -368,6 +371,7 @@ namespace Elvotra
 
             AboutForm ab = new AboutForm();
             DialogResult r1 = ab.ShowDialog();
+            ab.Dispose();
             ab = null;
 
         }

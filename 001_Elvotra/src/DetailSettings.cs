@@ -146,9 +146,12 @@ namespace Elvotra
                 user.UserIDs.add(uid);
                 aservice.store(user);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-
+                    // The form stays open with the ID, so it can be saved again.
+                    Cursor.Current = Cursors.Default;
+                    System.Windows.Forms.MessageBox.Show("Error: Could not save. Original error: " + ex.Message);
+                    return;
                 }
             }
 			Cursor.Current = Cursors.Default;

@@ -257,12 +257,12 @@ public class DisplayFood : AlphaForm
             ((Meal)this.getMeal()).Foods.clear();
 
         }
-        catch (Exception)
+        catch (Exception ex)
         {
-
+            MessageBox.Show("Error: Could not save. Original error: " + ex.Message);
         }
-        // Reached whether or not the add failed, since the catch drops every exception. The form
-        // always closes after an add attempt.
+        // Reached whether or not the add failed; a failure has been shown. The form always closes
+        // after an add attempt.
         pbAddFood.Enabled = true;
         Cursor.Current = Cursors.Default;
         this.Close();

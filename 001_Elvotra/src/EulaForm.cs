@@ -89,6 +89,7 @@ namespace Elvotra
             SetupProfile aProfile = new SetupProfile();
             Cursor.Current = Cursors.Default;
             aProfile.ShowDialog();
+            aProfile.Dispose();
             aProfile = null;
             // This form closes only after profile setup returns.
             this.Close();

@@ -80,6 +80,7 @@ namespace Elvotra
             aSF.setMealType(parent.getMealType());
             aSF.clearList();
             aSF.ShowDialog();
+            aSF.Dispose();
         }
 
         public FoodPickListForm getParent()
@@ -118,6 +119,9 @@ namespace Elvotra
                 e.Graphics.DrawRectangle(mPen, xposition, yposition, width, t.Y);
 
                 e.Graphics.DrawString(str, drawFont, drawBrush, drawRect);
+                drawFont.Dispose();
+                drawBrush.Dispose();
+                mPen.Dispose();
             }
 
         }

@@ -36,6 +36,7 @@ namespace Elvotra
             aReviewFood.setRefFood(aFood);
             aReviewFood.setMeal(((Meal)aFood.getParent()).MealType);
             aReviewFood.ShowDialog();
+            aReviewFood.Dispose();
             review.reload();
         }
 

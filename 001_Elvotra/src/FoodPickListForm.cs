@@ -227,6 +227,7 @@ namespace Elvotra
             addNewFoodForm.setMeal(mealType);
             // Blocks until the add form closes.
             addNewFoodForm.ShowDialog();
+            addNewFoodForm.Dispose();
             addNewFoodForm = null;
         }
 

@@ -932,6 +932,7 @@ namespace Elvotra
             MealReview mealReview = new MealReview();
             Cursor.Current = Cursors.Default;
             mealReview.ShowDialog();
+            mealReview.Dispose();
             mealReview = null;
             getActiveGoal();
             updateGauge();
@@ -949,6 +950,7 @@ namespace Elvotra
            AddFood addFood = new AddFood();
             Cursor.Current = Cursors.Default;
            addFood.ShowDialog();
+           addFood.Dispose();
            addFood = null;
            updateGauge();
         }
@@ -968,6 +970,7 @@ namespace Elvotra
            Setting setting = new Setting();
             Cursor.Current = Cursors.Default;
            setting.ShowDialog();
+           setting.Dispose();
            setting = null;
            getActiveGoal();
            updateGauge();
@@ -1060,6 +1063,14 @@ namespace Elvotra
                     MessageBox.Show("Error: Could not read file from disk. Original error: " + ex.Message);
                 }
             }
+            else
+            {
+                // Without a database there is nothing to show: the program ends, as the licence's
+                // Exit ends it. The form is disposed first, so that no form it owns is left to the
+                // finalizers at exit, which fail under Mono.
+                this.Dispose();
+                Environment.Exit(0);
+            }
         }
 
         private bool checkDB()
@@ -1103,6 +1114,7 @@ namespace Elvotra
         {
             EulaForm eulaForm = new EulaForm();
             eulaForm.ShowDialog();
+            eulaForm.Dispose();
             eulaForm = null;
         }
         private void setActiveDay(Person aPerson)
@@ -1203,6 +1215,8 @@ namespace Elvotra
                     sb.Append(readString);
                 }
             } while (readBytes > 0);
+            // Closing the reply frees its connection for the next check.
+            response.Close();
             return sb.ToString();
 
         }

@@ -111,9 +111,10 @@ namespace Elvotra
 				if( result == DialogResult.Yes )
 				{
 					MessageBox.Show("Install will begin once the download is complete");
-					appUpdaterMgr.BeginDownload(manifests);
+					// Subscribed first: the download may complete before BeginDownload returns.
 					appUpdaterMgr.DownloadCompleted += new DownloadCompletedEventHandler(onDownloadCompleted);
 					appUpdaterMgr.PendingUpdatesDetected += new PendingUpdatesDetectedEventHandler(onPendingUpdatesDetected);
+					appUpdaterMgr.BeginDownload(manifests);
 				}
 			}
    
@@ -139,6 +140,7 @@ namespace Elvotra
 				}
 			}
 			while (n > 0);
+			resp.Close();
 			return sb.ToString();
 		}
 

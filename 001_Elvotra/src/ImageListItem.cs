@@ -105,6 +105,10 @@ namespace Elvotra
                 Graphics g = Graphics.FromImage(anImage);
                 g.DrawRectangle(aPen, xPos, yPos, width, aPoint.Y);
                 g.DrawString(drawString, drawFont, drawBrush, dstRect);
+                g.Dispose();
+                aPen.Dispose();
+                drawBrush.Dispose();
+                drawFont.Dispose();
             }
         }
 

@@ -47,6 +47,9 @@ namespace Elvotra
                 e.Graphics.DrawRectangle(pen, xPos, yPos, width, height);
 
                 e.Graphics.DrawString(Text, aFont, brush, rect);
+                aFont.Dispose();
+                brush.Dispose();
+                pen.Dispose();
             }
         }
     }

@@ -37,6 +37,13 @@ namespace Elvotra
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                // The meal pictures loaded by loadButtons.
+                foreach (Image anImage in new Image[] { breakfast, lunch, dinner, snacks })
+                    if (anImage != null)
+                        anImage.Dispose();
+            }
             base.Dispose(disposing);
         }
 

@@ -61,8 +61,9 @@ namespace Elvotra
             nutritionLabel.Text = label;
 
             // Setting Text raises TextChanged, which parses the text and writes it back to amount
-            // when it passes the regex.
-            nutrient.Text = aNutrient.amount.ToString();
+            // when it passes the regex. The box always shows and takes a decimal point, as its
+            // regex does, whatever the culture.
+            nutrient.Text = aNutrient.amount.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
         public Nutrient getNutrient()
@@ -91,7 +92,7 @@ namespace Elvotra
                 if (aNutrient != null)
                 {
                     aNutrient.multiplier = multipliervalue;
-                    nutrient.Text = aNutrient.amount.ToString();
+                    nutrient.Text = aNutrient.amount.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
         }
@@ -150,7 +151,7 @@ namespace Elvotra
         private void nutrient_TextChanged(object sender, EventArgs e)
         {
             if (nutrient.ValidateControl() )
-                aNutrient.amount = Convert.ToDouble(nutrient.Text);
+                aNutrient.amount = Convert.ToDouble(nutrient.Text, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         protected override void Dispose(bool disposing)

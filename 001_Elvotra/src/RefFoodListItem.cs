@@ -47,6 +47,7 @@ namespace Elvotra
             anAddNewFood.setRefFood(aFood);
             anAddNewFood.setMeal(mealType);
             anAddNewFood.ShowDialog();
+            anAddNewFood.Dispose();
         }
 
         public void SelectedChanged(bool isSelected)

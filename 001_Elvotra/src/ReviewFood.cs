@@ -516,8 +516,11 @@ namespace Elvotra {
                             aservice.store(aPerson);
                         }                   
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                // The food goes back to its stored servings, as Back leaves it.
+                getRefFood().rollBack();
+                MessageBox.Show("Error: Could not save. Original error: " + ex.Message);
             }
             
         }

@@ -12,6 +12,7 @@ namespace Elvotra
     {
         private List<Control> controlList;
         private int ylocation;
+        private int top;
 
         public SPanel()
         {
@@ -24,11 +25,18 @@ namespace Elvotra
             : this()
         {
             this.ylocation = height;
+            this.top = height;
         }
 
+        /// <summary>
+        /// Takes the added controls off the panel; the next one goes at the top again.
+        /// </summary>
         public void Clear()
         {
+            foreach (Control acontrol in this.controlList)
+                base.Controls.Remove(acontrol);
             this.controlList.Clear();
+            this.ylocation = this.top;
         }
 
         public void Add(Control acontrol)

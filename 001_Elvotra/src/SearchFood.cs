@@ -454,8 +454,11 @@ namespace Elvotra
             food.Font = new Font("Trebuchet MS", 9, FontStyle.Regular);
             Cursor.Current = Cursors.WaitCursor;
             List<SearchParameter> searchParameters = new List<SearchParameter>();
-            // Cleared before the new query, so the count shows only this search's results.
+            // Cleared before the new query, so the count shows only this search's results. The
+            // previous search's iterator is released first.
             smoothListBox.Items.Clear();
+            if (adi != null)
+                adi.release();
 
             if (aFoodGroup.CodeString == "_")
             {
@@ -505,6 +508,7 @@ namespace Elvotra
             add.setEdit(false);
             add.setMeal(mealtype);
             add.ShowDialog();
+            add.Dispose();
             add = null;
         }
 	}

@@ -170,6 +170,7 @@ namespace Elvotra
             // otherwise the wait cursor would stay over the dialog.
             Cursor.Current = Cursors.Default;
             addUpdateGoal.ShowDialog();
+            addUpdateGoal.Dispose();
             addUpdateGoal = null;
         }
 
@@ -183,6 +184,7 @@ namespace Elvotra
         {
             Profile profile = new Profile();
             profile.ShowDialog();
+            profile.Dispose();
             profile = null;
         }
 
@@ -295,6 +297,7 @@ namespace Elvotra
             AddUpdateGoal addUpdateGoal = new AddUpdateGoal();
             Cursor.Current = Cursors.Default;
             addUpdateGoal.ShowDialog();
+            addUpdateGoal.Dispose();
             addUpdateGoal = null;
         }
 
@@ -305,6 +308,7 @@ namespace Elvotra
         {
             DetailSettings detailSettings = new DetailSettings();
             detailSettings.ShowDialog();
+            detailSettings.Dispose();
             detailSettings = null;
         }
 
@@ -315,6 +319,7 @@ namespace Elvotra
         {
             Profile profile = new Profile();
             profile.ShowDialog();
+            profile.Dispose();
             profile = null;
 
         }

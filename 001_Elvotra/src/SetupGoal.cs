@@ -563,7 +563,12 @@ namespace Elvotra {
 				aPersonService.store(aPerson);
 				aPerson.Goals.clear();
 			}
-			catch (Exception) {
+			catch (Exception ex) {
+				// The goal screen stays, with the goals as stored, so the goal can be saved again.
+				Mediator.getActivePerson().Goals.clear();
+				Cursor.Current = Cursors.Default;
+				MessageBox.Show("Error: Could not save. Original error: " + ex.Message);
+				return;
 			}
 			Cursor.Current = Cursors.Default;
 			{
@@ -571,6 +576,7 @@ namespace Elvotra {
 
 				Elvotra.setup.SetupDetailSettings form = new Elvotra.setup.SetupDetailSettings();
 				form.ShowDialog();
+				form.Dispose();
 				form = null;
 				Close();
 			}

@@ -328,6 +328,7 @@ namespace Elvotra
             // Goal setup runs modally, so this form closes only after that dialog returns.
             var setGoal = new SetupGoal();
             setGoal.ShowDialog();
+            setGoal.Dispose();
             setGoal = null;
 
             this.Close();

@@ -327,9 +327,9 @@ namespace Elvotra
             if (aWeight != null)
             {
                 int nWeight = Convert.ToInt32(aWeight.getWeight());
-                // The weight window is shifted only once, and by 50. A weight of 230 moves it from
-                // 100–200 to 150–250. A weight of 260 still lies above the shifted maximum.
-                if (nWeight >= weightTrackbar.Maximum)
+                // The weight window is shifted by 50 until the weight lies below its maximum. A
+                // weight of 230 moves it from 100–200 to 150–250, and one of 260 to 200–300.
+                while (nWeight >= weightTrackbar.Maximum)
                 {
                     weightTrackbar.Maximum += 50;
                     weightTrackbar.Minimum += 50;

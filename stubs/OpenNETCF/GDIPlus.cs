@@ -1,5 +1,6 @@
-// Stand-in for OpenNETCF's GDI+ start-up call for Windows CE. On Mono, libgdiplus starts itself,
-// so the call only answers Ok. It is not OpenNETCF's code.
+// Stand-in for OpenNETCF's GDI+ start-up and shut-down calls for Windows CE. On Mono, libgdiplus
+// starts and ends itself, so start-up only answers Ok and shut-down does nothing. It is not
+// OpenNETCF's code.
 using System;
 
 namespace OpenNETCF.GDIPlus
@@ -19,6 +20,10 @@ namespace OpenNETCF.GDIPlus
 		public static GpStatus GdiplusStartup(ref IntPtr token, GdiplusStartupInput input, ref GdiplusStartupOutput output)
 		{
 			return GpStatus.Ok;
+		}
+
+		public static void GdiplusShutdown(IntPtr token)
+		{
 		}
 	}
 }

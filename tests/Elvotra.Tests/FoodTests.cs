@@ -99,7 +99,7 @@ namespace Elvotra.Tests
 		}
 		// Creates an own food on AddNewFood opened from the pick list's "add new food", answers
 		// ConsumeForm, and says what was found under the own-foods group by that name.
-		static void createFood(string name, string calories, bool eatIt, bool refused = false)
+		static void createFood(string name, string calories, bool eatIt, bool refused = false, int servings = 1)
 		{
 			Ui.answer<AddFood>(addFood =>
 			{
@@ -115,6 +115,7 @@ namespace Elvotra.Tests
 			{
 				loaded(add);
 				Ui.get<Control>(add, "textBox1").Text = name;
+				Ui.get<NumericUpDown>(add, "majorNumber").Value = servings;
 				((NutritionListItem)rows(add)[0]).nutrient.Text = calories;
 				foreach (NutritionListItem aRow in rows(add))
 					if (((Nutrient)aRow.getNutrient()).nutrientType == 9)
@@ -162,6 +163,67 @@ namespace Elvotra.Tests
 			Assert.Equal(stew, eaten.food_desc);
 			Assert.Equal(320, eaten.totalservingcalories);
 			Assert.Single(ownFoods("%" + stew.Substring(5, 8) + "%"));
+		}
+
+		[Fact]
+		public void NewFoodTakesPointDecimalsUnderACommaCultureAndIsLoggedForItsServings()
+		{
+			Person aPerson = People.onlyActive("Co " + Guid.NewGuid(), 1500);
+			string pie = "Pie " + Guid.NewGuid().ToString("N");
+			System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			Timer messages = Ui.answerMessages("OK");
+			try
+			{
+				using (GoalOverviewForm form = People.mainScreen())
+				{
+					createFood(pie, "250.5", true, false, 2);
+					Ui.click(form, "pbAddFood_Click");
+				}
+			}
+			finally
+			{
+				messages.Stop();
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
+
+			Elvotra.reffood.model.RefFood stored = Assert.Single(ownFoods(pie));
+			Assert.Equal(250.5, stored.calories);
+			foreach (Nutrient aNutrient in stored.Nutrients)
+				if (aNutrient.nutrientType == 9)
+					Assert.Equal(12.5, aNutrient.amount);
+			Food eaten = logged(aPerson, "D");
+			Assert.Equal(2, eaten.totalservingscount);
+			Assert.Equal(501, eaten.totalservingcalories, 3);
+		}
+
+		[Fact]
+		public void FoodGivenAfterTheFormsFirstSecondFillsItsRows()
+		{
+			People.onlyActive("La " + Guid.NewGuid(), 1500);
+			System.Collections.Generic.List<Elvotra.commons.search.SearchParameter> both = new System.Collections.Generic.List<Elvotra.commons.search.SearchParameter>();
+			both.Add(People.search.foodGroupSearchParameter(People.code(CodeConstants.FOODGROUP, "0900")));
+			both.Add(People.search.nameSearchParameter("%BANANA%"));
+			Elvotra.reffood.model.RefFood banana = People.factory.getFoodService().retrieveFoods(People.search.allSearchParameter(both))[0];
+			int count = 0;
+			string shown = null;
+			using (AddNewFood add = new AddNewFood())
+			{
+				Ui.pumpUntil(() => false, 2);
+				add.setEdit(true);
+				add.setRefFood(banana);
+				add.setMeal(People.code(CodeConstants.MEALTYPE, "L"));
+				Ui.answer<AddNewFood>(open =>
+				{
+					Ui.pumpUntil(() => rows(open).Count == 10 && !Ui.get<Control>(open, "progressBar10").Visible, 10);
+					count = rows(open).Count;
+					shown = count > 0 ? ((NutritionListItem)rows(open)[0]).nutrient.Text : null;
+					Ui.click(open, "pbExit_Click");
+				});
+				add.ShowDialog();
+			}
+			Assert.Equal(10, count);
+			Assert.Equal("105.02", shown);
 		}
 
 		[Fact]

@@ -80,6 +80,28 @@ namespace Elvotra.Tests
 		}
 
 		[Fact]
+		public void ProfileKeepsAWeightAboveTheSlidersFirstRange()
+		{
+			string name = "Big " + Guid.NewGuid();
+			Person aPerson = People.onlyActive(name, 2500);
+			aPerson.getActiveWeight().setWeight(310);
+			People.persons.store(aPerson);
+			int shown = 0;
+			Timer messages = Ui.answerMessages("OK");
+			using (GoalOverviewForm form = People.mainScreen())
+				settings<Profile>(form, "pbBreakfast_Click", profile =>
+				{
+					shown = Ui.get<STrackBar>(profile, "weightTrackbar").Value;
+					Ui.click(profile, "pbValidate_Click_1");
+					Ui.click(profile, "pbExit_Click");
+				});
+			messages.Stop();
+
+			Assert.Equal(310, shown);
+			Assert.Equal(310, People.retrieve(name).getActiveWeight().getWeight());
+		}
+
+		[Fact]
 		public void ProfileChangeIsStoredAndBackRestoresTheStoredValues()
 		{
 			string name = "Pat " + Guid.NewGuid();

@@ -25,12 +25,14 @@ namespace AlphaMobileControls {
 			if (_border) {
 				Pen pen = new Pen(ForeColor);
 				gx.DrawRectangle(pen, bounds);
+				pen.Dispose();
 			}
 			bounds.Inflate(-4, -2);
 
 			SolidBrush brush = new SolidBrush(ForeColor);
 			gx.DrawString(Text, Font, brush,
 				(RectangleF)bounds);
+			brush.Dispose();
 		}
 	}
 }

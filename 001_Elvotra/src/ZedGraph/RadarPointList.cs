@@ -42,7 +42,8 @@ namespace ZedGraph
 		/// <param name="rhs">The RadarPointList from which to copy</param>
 		public RadarPointList( RadarPointList rhs )
 		{
-			for  ( int i=0; i<rhs.Count; i++ )
+			// rhs.Count counts the closing point too, which is not stored.
+			for  ( int i=0; i<rhs.Count - 1; i++ )
 				this.Add( rhs.GetAt( i ));
 		}
 		#endregion

@@ -42,10 +42,9 @@ namespace Elvotra.forms
             progressBar10.Type = Bornander.UI.ProgressBar.ProgressBar.BarType.Marquee;
             progressBar10.Value = 0;
             // At a 20 ms interval the timer ticks about 50 times a second, and each tick calls
-            // MarqueeUpdate.
+            // MarqueeUpdate, which InitializeComponent has subscribed.
             this.timer1.Enabled = true;
             this.timer1.Interval = 20;
-            this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
         }
 
         private void timer1_Tick(object sender, System.EventArgs e)
@@ -76,10 +75,14 @@ namespace Elvotra.forms
         protected override void Dispose( bool disposing )
         {
             // Nothing in this class ever assigns components, so this null check keeps Dispose from
-            // calling into null.
+            // calling into null. The timer belongs to no container: it is stopped and disposed here.
             if( disposing && components != null)
             {
                 components.Dispose();
+            }
+            if( disposing )
+            {
+                timer1.Dispose();
             }
             base.Dispose( disposing );
         }

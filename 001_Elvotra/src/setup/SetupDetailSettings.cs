@@ -148,13 +148,16 @@ namespace Elvotra.setup
                     aPerson.UserIDs.add(anID);
                     aservice.store(aPerson);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    // The form stays open with the ID, so it can be saved again.
+                    Cursor.Current = Cursors.Default;
+                    MessageBox.Show("Error: Could not save. Original error: " + ex.Message);
+                    return;
                 }
             }
 
-            // The form closes whether or not storing succeeded, since nothing from the try block
-            // is reported.
+            // The form closes once the ID is stored, or when there is none.
             Cursor.Current = Cursors.Default;
             Close();            
         }

@@ -172,6 +172,8 @@ namespace Elvotra.business.util
 
         private static void createFile(string propertiesfile)
         {           
+             // The folder must exist before XmlTextWriter can create the file.
+             Directory.CreateDirectory(getStartupPath() + "db");
              XmlTextWriter xtw = new XmlTextWriter(propertiesfile, System.Text.Encoding.Unicode);
              xtw.Formatting = System.Xml.Formatting.Indented;
 

@@ -32,6 +32,8 @@ namespace Elvotra.controls.graph
                     components.Dispose();
                 }
             }
+            // Ends the GDI+ use that the constructor started.
+            NativeMethods.GdiplusShutdown(token);
             base.Dispose( disposing );
         }
 
