@@ -46,7 +46,7 @@ namespace DrareTro.Engineering.Ipc
 			responseQueue=factory.Create();
 			// The reply queue name includes this client's ID, so each client reads only replies
 			// addressed to it.
-			responseQueue.Initialize(string.Format(responseQueuePattern,publishName,Id),PointToPointMessageQueue.AccessMode.Read,IpcCallClient<TIn,TOut>.chunkSize,maxMessageCount);
+			responseQueue.Initialize(string.Format(responseQueuePattern,publishName,Id),PointToPointMessageQueue.AccessMode.Read,chunkSize,maxMessageCount);
 			// Drops any chunks already queued under this name so they are not read as part of a
 			// reply.
 			responseQueue.Purge();

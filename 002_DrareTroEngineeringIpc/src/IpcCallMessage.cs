@@ -100,7 +100,7 @@ namespace DrareTro.Engineering.Ipc
 
                 // Rewinds the stream because GetNextChunk treats position 0 as the first chunk,
                 // which carries the length.
-                dataStream.Seek(0, 0);
+                dataStream.Seek(0, SeekOrigin.Begin);
             }
         }
 
@@ -156,7 +156,7 @@ namespace DrareTro.Engineering.Ipc
                 // end of message so return false
                 XmlSerializer xs = new XmlSerializer(typeof(TData));
 
-                dataStream.Seek(0, 0);
+                dataStream.Seek(0, SeekOrigin.Begin);
 
                 // A body that does not read as TData is a communication error, not a chunk of
                 // another message.

@@ -46,7 +46,7 @@ namespace DrareTro.Engineering.Ipc
 			requestQueue.Purge();
 
 			// Launch worker thread
-			new System.Threading.Thread(new ThreadStart(Worker)).Start();
+			new Thread(new ThreadStart(Worker)).Start();
 		}
 
 		// worker thread code

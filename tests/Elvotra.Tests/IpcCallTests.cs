@@ -12,7 +12,7 @@ namespace Elvotra.Tests
 		public string Text;
 	}
 
-	// J11: a server published under a name, called by a client, both through the library's factory
+	// A server published under a name, called by a client, both through the library's factory
 	// and the coredll stand-in.
 	public class IpcCallTests
 	{
