@@ -143,10 +143,10 @@ namespace PlatformAPI
                 IntPtr srcImageHdc = gSurface.GetHdc();
 
                 BlendFunction blend = new BlendFunction();
-                // 0 is AC_SRC_OVER, the only blend operation AlphaBlend defines. BlendFlags must
-                // be 0.
-                blend.BlendOp = 0; 
-                blend.BlendFlags = 0;
+                // AC_SRC_OVER is the only blend operation AlphaBlend defines, and BlendFlags must
+                // be Zero.
+                blend.BlendOp = (byte)BlendOperation.AC_SRC_OVER;
+                blend.BlendFlags = (byte)BlendFlags.Zero;
                 blend.SourceConstantAlpha = transp;
 
                 // 0 ignores any per-pixel alpha in the bitmap, so only SourceConstantAlpha
