@@ -170,7 +170,7 @@ namespace Elvotra
             // Below 96 no branch runs, so the buttons get no images.
             int dpi = DpiHelper.dpi;
 
-            if (dpi == 96) {                
+            if (dpi == Constants.dpi96) {                
                 pbBack.BackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/back.png");
                 pbBack.ActiveBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/backclicked.png");
                 pbBack.DisabledBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/backdisabled.png");
@@ -191,7 +191,7 @@ namespace Elvotra
                 apbSnacks.ActiveBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/snacksclicked.png");
                 apbSnacks.DisabledBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/snacksdisabled.png");
                                 
-            } else if (dpi > 96) {
+            } else if (dpi > Constants.dpi96) {
                 pbBack.BackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/large/largeback.png");
                 pbBack.ActiveBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/large/largebackclicked.png");
                 pbBack.DisabledBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/large/largebackdisabled.png");

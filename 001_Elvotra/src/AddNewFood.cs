@@ -289,7 +289,7 @@ namespace Elvotra
 		private void loadButtons()
 		{
 			int dpi=Elvotra.business.util.DpiHelper.dpi;
-			if(dpi==96)
+			if(dpi==Elvotra.business.util.Constants.dpi96)
 			{
 				this.pbExit.BackgroundImage=Elvotra.business.util.Utilities.createImage(Elvotra.business.util.Utilities.getStartupPath()+"/images/small/back.png");		
 				this.pbExit.ActiveBackgroundImage=Elvotra.business.util.Utilities.createImage(Elvotra.business.util.Utilities.getStartupPath()+"/images/small/backclicked.png");
@@ -298,7 +298,7 @@ namespace Elvotra
 				this.pbAddFood.ActiveBackgroundImage=Elvotra.business.util.Utilities.createImage(Elvotra.business.util.Utilities.getStartupPath()+"/images/small/addfoodsmallclicked.png");
 				this.pbAddFood.DisabledBackgroundImage=Elvotra.business.util.Utilities.createImage(Elvotra.business.util.Utilities.getStartupPath()+"/images/small/addfoodsmalldisabled.png");
 			}
-			else if(dpi>96)
+			else if(dpi>Elvotra.business.util.Constants.dpi96)
 			{
 				this.pbExit.BackgroundImage=Elvotra.business.util.Utilities.createImage(Elvotra.business.util.Utilities.getStartupPath()+"/images/large/largeback.png");		
 				this.pbExit.ActiveBackgroundImage=Elvotra.business.util.Utilities.createImage(Elvotra.business.util.Utilities.getStartupPath()+"/images/large/largebackclicked.png");

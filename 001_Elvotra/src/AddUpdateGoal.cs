@@ -97,7 +97,7 @@ namespace Elvotra
 
 			// At 96 dpi the small images are used and above it the large ones. Below 96 the
 			// buttons keep the designer's null images.
-			if (resolution == 96)
+			if (resolution == Constants.dpi96)
 			{
 				//AlphaImageButtons
 				pbExit.BackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/back.png");
@@ -114,7 +114,7 @@ namespace Elvotra
 			}
 			else
 			{
-				if (resolution > 96)
+				if (resolution > Constants.dpi96)
 				{
 					//AlphaImageButtons
 					pbExit.BackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/large/largeback.png");

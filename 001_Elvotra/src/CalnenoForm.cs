@@ -81,7 +81,7 @@ namespace Elvotra
             // nothing is loaded, and the buttons keep the null backgrounds set by the designer.
             int dpi = DpiHelper.dpi;
 
-            if (dpi == 96)
+            if (dpi == Constants.dpi96)
             {
                 addFood.BackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/addfood.png");
                 addFood.ActiveBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/addfoodclicked.png");
@@ -105,7 +105,7 @@ namespace Elvotra
                 pbAbout.ActiveBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/aboutclicked.png");
                 pbAbout.DisabledBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/aboutdisabled.png");
             }
-            else if (dpi > 96)
+            else if (dpi > Constants.dpi96)
             {
                 addFood.BackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/addfood.png");
                 addFood.ActiveBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/addfoodclicked.png");

@@ -163,7 +163,7 @@ namespace Elvotra
         private void loadButtons()
         {
             int dpiValue = DpiHelper.dpi;
-            if(dpiValue == 96)
+            if(dpiValue == Constants.dpi96)
             {
                 this.pbExit.BackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/back.png");
                 this.pbExit.ActiveBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/backclicked.png");
@@ -176,7 +176,7 @@ namespace Elvotra
 
 
             }
-            else if (dpiValue > 96)
+            else if (dpiValue > Constants.dpi96)
             {
                 this.pbExit.BackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/large/largeback.png");
                 this.pbExit.ActiveBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/large/largebackclicked.png");

@@ -86,7 +86,7 @@ public class DisplayFood : AlphaForm
     {
         int dpi = DpiHelper.dpi;
 
-        if (dpi == 96)
+        if (dpi == Constants.dpi96)
         {
             this.pbExit.BackgroundImage = Utilities.createImage
                 (Utilities.getStartupPath() + @"/images/small/back.png");
@@ -103,7 +103,7 @@ public class DisplayFood : AlphaForm
                 (Utilities.getStartupPath() + @"/images/small/addfoodsmalldisabled.png");
 
         }
-        else if (dpi > 96)
+        else if (dpi > Constants.dpi96)
         {
             this.pbExit.BackgroundImage = Utilities.createImage
                 (Utilities.getStartupPath() + @"/images/large/largeback.png");

@@ -40,12 +40,12 @@ namespace Elvotra
             // is set.
             int dpi = DpiHelper.dpi;
 
-            if (dpi == 96)
+            if (dpi == Constants.dpi96)
             {
                 Image img = Utilities.getImage(aFoodGroup.CodeString);
                 pictureBox1.Image = img;
             }
-            else if (dpi > 96)
+            else if (dpi > Constants.dpi96)
             {
                 Image img = Utilities.getImage(aFoodGroup.CodeString);
 

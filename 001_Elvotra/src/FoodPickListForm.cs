@@ -156,7 +156,7 @@ namespace Elvotra
 
             // Same dpi rule as the meal screen: exactly 96 uses small images, above 96 uses large,
             // and below 96 no images are assigned.
-            if (dpi == 96) {
+            if (dpi == Constants.dpi96) {
                 pbExit.BackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/back.png");
                 pbExit.ActiveBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/backclicked.png");
                 pbExit.DisabledBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/backdisabled.png");
@@ -165,7 +165,7 @@ namespace Elvotra
                 addNewFood.ActiveBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/addfoodsmallclicked.png");
                 addNewFood.DisabledBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/addfoodsmalldisabled.png");
                               
-            } else if (dpi > 96) {
+            } else if (dpi > Constants.dpi96) {
                 pbExit.BackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/large/largeback.png");
                 pbExit.ActiveBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/large/largebackclicked.png");
                 pbExit.DisabledBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/large/largebackdisabled.png");

@@ -371,7 +371,7 @@ namespace Elvotra
         private void loadButtons()
         {
             int dpi = DpiHelper.dpi;
-            if (dpi == 96)
+            if (dpi == Constants.dpi96)
             {
                 this.pbTotal.BackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/totalsmall.png");
                 this.pbTotal.ActiveBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/totalsmallclicked.png");
@@ -409,7 +409,7 @@ namespace Elvotra
                     DeleteFileSystemInfo(df);
                 }
             }
-                else if (dpi > 96)
+                else if (dpi > Constants.dpi96)
             {
                 this.pbTotal.BackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/large/total.png");
                 this.pbTotal.ActiveBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/large/totalclicked.png");

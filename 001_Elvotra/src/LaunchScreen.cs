@@ -55,7 +55,7 @@ namespace Elvotra
             // Only 96 dpi and above get images. Below 96 the buttons keep no disabled image. Both
             // branches load the same small files.
             int dpi = DpiHelper.dpi;
-            if (dpi == 96)
+            if (dpi == Constants.dpi96)
             {
                 this.addFood.DisabledBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/addfooddisabled.png");
                 addExercise.DisabledBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/addexercisedisabled.png");
@@ -66,7 +66,7 @@ namespace Elvotra
                 pbAbout.DisabledBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/aboutdisabled.png");
 
             }
-            else if (dpi > 96)
+            else if (dpi > Constants.dpi96)
             {
                 this.addFood.DisabledBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/addfooddisabled.png");
                 addExercise.DisabledBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/addexercisedisabled.png");

@@ -144,7 +144,7 @@ namespace Elvotra
         private void loadButtons()
         {
             int dpi = DpiHelper.dpi;
-            if (dpi == 96)
+            if (dpi == Constants.dpi96)
             {
                 pbClose.BackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/back.png");
                 pbClose.ActiveBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/backclicked.png");
@@ -155,7 +155,7 @@ namespace Elvotra
                 dinner = new Bitmap(Utilities.getStartupPath() + "/images/dinnertotal.jpg");
                 snacks = new Bitmap(Utilities.getStartupPath() + "/images/snackstotal.jpg");
             }
-            else if (dpi > 96)
+            else if (dpi > Constants.dpi96)
             {
                 pbClose.BackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/large/largeback.png");
                 pbClose.ActiveBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/large/largebackclicked.png");

@@ -133,7 +133,7 @@ namespace Elvotra {
         private void loadButtons()
         {
             int dpi = DpiHelper.dpi;
-            if (dpi == 96)
+            if (dpi == Constants.dpi96)
             {
                 pbExit.BackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/back.png");
                 pbExit.ActiveBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/backclicked.png");
@@ -143,7 +143,7 @@ namespace Elvotra {
                 pbAddFood.ActiveBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/addfoodsmallclicked.png");
                 pbAddFood.DisabledBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/addfoodsmalldisabled.png");
             }
-            else if (dpi > 96)
+            else if (dpi > Constants.dpi96)
             {
                 pbExit.BackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/large/largeback.png");
                 pbExit.ActiveBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/large/largebackclicked.png");

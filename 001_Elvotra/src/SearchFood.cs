@@ -398,7 +398,7 @@ namespace Elvotra
         private void loadButtons()
         {
             int dpi = DpiHelper.dpi;
-            if (dpi == 96)
+            if (dpi == Constants.dpi96)
             {
 
                 this.pbExit.BackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/back.png");
@@ -419,7 +419,7 @@ namespace Elvotra
                 this.addNewFood.DisabledBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/addfoodsmalldisabled.png");
 
             }
-            else if (dpi > 96)
+            else if (dpi > Constants.dpi96)
             {
                 this.pbExit.BackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/large/largeback.png");
                 this.pbExit.ActiveBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/large/largebackclicked.png");

@@ -220,7 +220,7 @@ namespace Elvotra
             switch (deviceDpi)
             {
 
-                case 96:
+                case Constants.dpi96:
     
                     this.pbExit.BackgroundImage = global::Elvotra.business.util.Utilities.createImage(global::Elvotra.business.util.Utilities.getStartupPath() + "/images/small/back.png");
                     this.pbExit.ActiveBackgroundImage = global::Elvotra.business.util.Utilities.createImage(global::Elvotra.business.util.Utilities.getStartupPath() + "/images/small/backclicked.png");
@@ -245,7 +245,7 @@ namespace Elvotra
 
                     break;
                 default:
-                    if (deviceDpi > 96)
+                    if (deviceDpi > Constants.dpi96)
                     {
 
                         this.pbExit.BackgroundImage = global::Elvotra.business.util.Utilities.createImage(global::Elvotra.business.util.Utilities.getStartupPath() + "/images/large/largeback.png");

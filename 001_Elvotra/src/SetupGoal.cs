@@ -330,13 +330,13 @@ namespace Elvotra {
 
 			// Only 96 dpi and higher get images. Lower values leave the button without a
 			// background.
-			if (dpi == 96) {
+			if (dpi == Constants.dpi96) {
               
                 pbAddgoal.BackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/addfoodsmall.png");
                 pbAddgoal.ActiveBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/addfoodsmallclicked.png");
                 pbAddgoal.DisabledBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/addfoodsmalldisabled.png");
                 
-			} else if (dpi > 96) {
+			} else if (dpi > Constants.dpi96) {
 
                 pbAddgoal.BackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/large/add.png");
                 pbAddgoal.ActiveBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/large/addclicked.png");

@@ -226,13 +226,13 @@ namespace Elvotra
         {
 
             Int32 dpi = DpiHelper.dpi;
-            if (dpi == 96)
+            if (dpi == Constants.dpi96)
             {
                 this.pbValidate.BackgroundImage = global::Elvotra.business.util.Utilities.createImage(global::Elvotra.business.util.Utilities.getStartupPath() + @"/images/small/addfoodsmall.png");
                 this.pbValidate.ActiveBackgroundImage = global::Elvotra.business.util.Utilities.createImage(global::Elvotra.business.util.Utilities.getStartupPath() + @"/images/small/addfoodsmallclicked.png");
                 this.pbValidate.DisabledBackgroundImage = global::Elvotra.business.util.Utilities.createImage(global::Elvotra.business.util.Utilities.getStartupPath() + @"/images/small/addfoodsmalldisabled.png");
             }
-            else if (dpi > 96)
+            else if (dpi > Constants.dpi96)
             {
                 this.pbValidate.BackgroundImage = global::Elvotra.business.util.Utilities.createImage(global::Elvotra.business.util.Utilities.getStartupPath() + @"/images/large/add.png");
                 this.pbValidate.ActiveBackgroundImage = global::Elvotra.business.util.Utilities.createImage(global::Elvotra.business.util.Utilities.getStartupPath() + @"/images/large/addclicked.png");

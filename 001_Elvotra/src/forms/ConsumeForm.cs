@@ -58,7 +58,7 @@ namespace Elvotra.forms
         {
 
             Int32 dpi = DpiHelper.dpi;
-            if (dpi == 96)
+            if (dpi == Constants.dpi96)
             {
                 this.pbYes.BackgroundImage = global::Elvotra.business.util.Utilities.createImage(global::Elvotra.business.util.Utilities.getStartupPath() + @"/images/small/yes.png");
                 this.pbYes.ActiveBackgroundImage = global::Elvotra.business.util.Utilities.createImage(global::Elvotra.business.util.Utilities.getStartupPath() + @"/images/small/yesclicked.png");
@@ -69,7 +69,7 @@ namespace Elvotra.forms
                 this.pbNo.DisabledBackgroundImage = global::Elvotra.business.util.Utilities.createImage(global::Elvotra.business.util.Utilities.getStartupPath() + @"/images/small/nodisabled.png");
 
             }
-            else if (dpi > 96)
+            else if (dpi > Constants.dpi96)
             {
                 this.pbYes.BackgroundImage = global::Elvotra.business.util.Utilities.createImage(global::Elvotra.business.util.Utilities.getStartupPath() + @"/images/large/largeyes.png");
                 this.pbYes.ActiveBackgroundImage = global::Elvotra.business.util.Utilities.createImage(global::Elvotra.business.util.Utilities.getStartupPath() + @"/images/large/largeyesclicked.png");

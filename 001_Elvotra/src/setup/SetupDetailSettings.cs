@@ -167,7 +167,7 @@ namespace Elvotra.setup
             // At exactly 96 dpi the small image set is used, and above 96 the large set. Below 96
             // no button images are assigned.
             int dpi = DpiHelper.dpi;
-            if (dpi == 96)
+            if (dpi == Constants.dpi96)
             {
                 pbExit.BackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/addfoodsmall.png");
                 pbExit.ActiveBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/addfoodsmallclicked.png");
@@ -176,7 +176,7 @@ namespace Elvotra.setup
                 pbValidate.ActiveBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/liveidclicked.png");
                 pbValidate.DisabledBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/small/liveiddisabled.png");
             }
-            else if (dpi > 96)
+            else if (dpi > Constants.dpi96)
             {
                 pbExit.BackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/large/add.png");
                 pbExit.ActiveBackgroundImage = Utilities.createImage(Utilities.getStartupPath() + "/images/large/addclicked.png");

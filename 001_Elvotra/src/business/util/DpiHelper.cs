@@ -18,7 +18,7 @@ namespace Elvotra.business.util
 
         public static void AdjustAllControls(System.Windows.Forms.Control parent) {
             // At 96 dpi the factor is 1, so nothing needs to move or resize.
-            if (dpi == 96)
+            if (dpi == Constants.dpi96)
             {
                 return;
             }
@@ -33,11 +33,11 @@ namespace Elvotra.business.util
 
         public static void AdjustControl(System.Windows.Forms.Control control) {
             // Multiplying before dividing keeps integer precision: at 192 dpi, Left 10 becomes 20.
-            control.Bounds = new System.Drawing.Rectangle(control.Left * dpi / 96, control.Top * dpi / 96, control.Width * dpi / 96, control.Height * dpi / 96);
+            control.Bounds = new System.Drawing.Rectangle(control.Left * dpi / Constants.dpi96, control.Top * dpi / Constants.dpi96, control.Width * dpi / Constants.dpi96, control.Height * dpi / Constants.dpi96);
         }
 
         public static int Scale(int x) {
-            return x * dpi / 96;
+            return x * dpi / Constants.dpi96;
         }
         
         
