@@ -330,7 +330,7 @@ namespace Elvotra
 				aFood.amount=Convert.ToDouble(majorNumber.Value+minorNumber.Value/10);
 				foreach(NutritionListItem aControl in this.smoothListBox.Items)
 				{
-					Elvotra.business.refFood.model.Nutrient nutrient=(Elvotra.business.refFood.model.Nutrient)aControl.getNutrient();
+					Elvotra.business.refFood.model.Nutrient nutrient=aControl.getNutrient();
 					nutrient.revert();
 					aControl.multiplier=Convert.ToDouble(majorNumber.Value+minorNumber.Value/10);
 				}
@@ -543,7 +543,7 @@ namespace Elvotra
 			double calories=0;
 			foreach(NutritionListItem aControl in this.smoothListBox.Items)
 			{
-				Elvotra.business.refFood.model.Nutrient nutrient=(Elvotra.business.refFood.model.Nutrient)aControl.getNutrient();
+				Elvotra.business.refFood.model.Nutrient nutrient=aControl.getNutrient();
 				if(nutrient.nutrientType==0)
 				{
 					calories=nutrient.amount;
@@ -560,7 +560,7 @@ namespace Elvotra
 			NutritionListItem control=null;
 			foreach(NutritionListItem aControl in this.smoothListBox.Items)
 			{
-				Elvotra.business.refFood.model.Nutrient nutrient=(Elvotra.business.refFood.model.Nutrient)aControl.getNutrient();
+				Elvotra.business.refFood.model.Nutrient nutrient=aControl.getNutrient();
 				if(nutrient.nutrientType==0)
 				{
 					control=aControl;

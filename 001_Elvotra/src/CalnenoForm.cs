@@ -285,13 +285,13 @@ namespace Elvotra
             // The wait cursor covers only the form's construction. It is reset before the modal
             // dialog opens.
             Cursor.Current = Cursors.WaitCursor;
-            AddFood sm = new AddFood();
+            AddFood anAddFood = new AddFood();
             Cursor.Current = Cursors.Default;
 
-            System.Windows.Forms.DialogResult result = sm.ShowDialog();
+            System.Windows.Forms.DialogResult result = anAddFood.ShowDialog();
 
-            sm.Dispose();
-            sm = null;
+            anAddFood.Dispose();
+            anAddFood = null;
 
 
 

@@ -545,12 +545,11 @@ namespace Elvotra
             NutrientsConstants.Types apos = NutrientsConstants.Types.fiber;
             foreach (NutrientsConstants.Types i in Enum2.GetValues(typeof(NutrientsConstants.Types)))
             {
-                NutrientsConstants.Types afood = (NutrientsConstants.Types)i; 
-                string name = Enum2.GetName(typeof(NutrientsConstants.Types), afood);
+                string name = Enum2.GetName(typeof(NutrientsConstants.Types), i);
                 int apFood = Convert.ToInt32(Enum2.Parse(typeof(NutrientsConstants.Types), name, true));
                 if (position == apFood)
                 {
-                    apos = afood;
+                    apos = i;
                     break;
                 }
             }

@@ -13,7 +13,7 @@ namespace Elvotra
     /// </summary>
     public class LaunchScreen : AlphaForm
     {
-        private CalnenoForm asd;
+        private CalnenoForm calnenoForm;
         /// <summary>
         /// Required designer variable.
         /// </summary>
@@ -223,9 +223,9 @@ namespace Elvotra
             // The main form is constructed on the UI thread, so the wait cursor shows for the
             // whole constructor.
             Cursor.Current = Cursors.WaitCursor;
-            asd = new CalnenoForm();
+            calnenoForm = new CalnenoForm();
             // Show does not block, so this screen stays open behind the main form.
-            asd.Show();
+            calnenoForm.Show();
             // Reset the cursor to the default for all controls.
             Cursor.Current = Cursors.Default;
         }

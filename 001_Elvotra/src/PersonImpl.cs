@@ -225,10 +225,9 @@ namespace Elvotra
             UserID activeID = null;
             foreach (UserID auserid in userids)
             {
-                UserID userID = (UserID)auserid;
-                if (userID.isActive())
+                if (auserid.isActive())
                 {
-                    activeID = userID;
+                    activeID = auserid;
                     break;
                 }
             }

@@ -12,8 +12,8 @@ using Timer = System.Windows.Forms.Timer;
 
 namespace Elvotra.Tests
 {
-	// J4 and J5 under a display, from the main screen's gauge through AddFood, the pick list, the
-	// search and AddNewFood, as the program joins them.
+	// Logging a catalogue food and creating an own food under a display, from the main screen's
+	// gauge through AddFood, the pick list, the search and AddNewFood, as the program joins them.
 	[Collection("Database")]
 	public class FoodTests
 	{
@@ -118,7 +118,7 @@ namespace Elvotra.Tests
 				Ui.get<NumericUpDown>(add, "majorNumber").Value = servings;
 				((NutritionListItem)rows(add)[0]).nutrient.Text = calories;
 				foreach (NutritionListItem aRow in rows(add))
-					if (((Nutrient)aRow.getNutrient()).nutrientType == 9)
+					if (aRow.getNutrient().nutrientType == 9)
 						aRow.nutrient.Text = "12.5";
 				Ui.click(add, "pbAddFood_Click_1");
 				if (refused)

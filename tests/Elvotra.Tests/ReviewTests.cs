@@ -11,7 +11,8 @@ using Timer = System.Windows.Forms.Timer;
 
 namespace Elvotra.Tests
 {
-	// J6 under a display: Total on the main screen, MealReview, a food row, ReviewFood.
+	// The day's review under a display: Total on the main screen, MealReview, a food row,
+	// ReviewFood.
 	[Collection("Database")]
 	public class ReviewTests
 	{

@@ -7,8 +7,8 @@ using Timer = System.Windows.Forms.Timer;
 
 namespace Elvotra.Tests
 {
-	// J8 and J9 under a display, against the stand-in services on 127.0.0.1:8089, where this
-	// project's App.config points the sign-in setting and the proxy.
+	// The Live ID check and the update check under a display, against the stand-in services on
+	// 127.0.0.1:8089, where this project's App.config points the sign-in setting and the proxy.
 	[Collection("Database")]
 	public class ServiceTests
 	{

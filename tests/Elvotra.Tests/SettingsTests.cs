@@ -6,7 +6,7 @@ using Timer = System.Windows.Forms.Timer;
 
 namespace Elvotra.Tests
 {
-	// J7 under a display: Goals on the main screen opens Setting, and its buttons open the goal,
+	// Settings under a display: Goals on the main screen opens Setting, and its buttons open the goal,
 	// the Live ID details and the profile.
 	[Collection("Database")]
 	public class SettingsTests

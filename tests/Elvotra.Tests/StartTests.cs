@@ -14,7 +14,8 @@ using Xunit;
 
 namespace Elvotra.Tests
 {
-	// J1, J2, J3 and J10 under a display, through GoalOverviewForm as Program.Main opens it.
+	// The start, the first run, the main screen and Exit under a display, through GoalOverviewForm
+	// as Program.Main opens it.
 	[Collection("Database")]
 	public class StartTests
 	{

@@ -115,15 +115,15 @@ namespace Elvotra.business.util
                 try {
                     // The dictionary indexer throws on an unknown key rather than returning null.
                     // Both that case and a null entry fall back to the list background.
-                    anImage = (Image)images[akey];
+                    anImage = images[akey];
                     if (anImage == null)
                     {
-                        anImage = (Image)images["listbackground"];
+                        anImage = images["listbackground"];
                     }
 
                 } catch (KeyNotFoundException knfe){
 
-                    anImage = (Image)images["listbackground"];
+                    anImage = images["listbackground"];
                 }
 
 
@@ -345,7 +345,7 @@ namespace Elvotra.business.util
                 // instance.
                 if (alphaimages.ContainsKey(image))
                 {
-                    anImage = (AlphaImage)alphaimages[image];
+                    anImage = alphaimages[image];
                 }
                 else
                 {

@@ -363,13 +363,13 @@ namespace Elvotra.commons.database {
         /*   execute a query join and fill in the 
             base level object given by the persistentObject implementation.
         */
-        public List<Persistable> retrieveAll(String sql, Object[] arguments, DBBroker aDBBroker, PersistentObject aPersisentObject) {
+        public List<Persistable> retrieveAll(String sql, Object[] arguments, DBBroker aDBBroker, PersistentObject aPersistentObject) {
             object[] theArguments = (arguments == null) ? new object[0] : arguments;
             DBConnection conn = null;
             try {
                 conn = getConnection();
                 Result resultValue = conn.retrieveAll(sql,
-                    theArguments, aDBBroker, -1, (Persistable)aPersisentObject);
+                    theArguments, aDBBroker, -1, aPersistentObject);
                 return resultValue.getList();
             } finally {
                 if (conn != null) {
@@ -393,17 +393,17 @@ namespace Elvotra.commons.database {
             }
         }
 
-        public List<Persistable> retrieveAll(DBConnection conn, String sql, List<string> arguments, DBBroker aDBBroker, PersistentObject aPersisentObject) {
-            Result resultValue = conn.retrieveAll(sql, arguments, aDBBroker, -1, aPersisentObject);
+        public List<Persistable> retrieveAll(DBConnection conn, String sql, List<string> arguments, DBBroker aDBBroker, PersistentObject aPersistentObject) {
+            Result resultValue = conn.retrieveAll(sql, arguments, aDBBroker, -1, aPersistentObject);
             return resultValue.getList();
         }
         protected String convertReport(SqlCeResultSet rs) { return null; }
 
-        public List<Persistable> retrieveAll(DBConnection conn, String sql, object[] arguments, DBBroker aDBBroker, PersistentObject aPersisentObject)
+        public List<Persistable> retrieveAll(DBConnection conn, String sql, object[] arguments, DBBroker aDBBroker, PersistentObject aPersistentObject)
         {
-            Result resultValueValue = conn.retrieveAll(sql,
-                arguments, aDBBroker, -1, (Persistable)aPersisentObject);
-            return resultValueValue.getList();
+            Result resultValue = conn.retrieveAll(sql,
+                arguments, aDBBroker, -1, aPersistentObject);
+            return resultValue.getList();
         }
 
 
@@ -418,9 +418,9 @@ namespace Elvotra.commons.database {
         }
 
         public DataIterator retrieve(String sql, List<String> arguments, DBBroker aDBBroker) {
-            // ToArray gives a string[], and the cast to object[] relies on array covariance.
-            // Storing a non-string into that array throws ArrayTypeMismatchException.
-            return getConnection().retrieve(sql, ((object[])arguments.ToArray()), aDBBroker);
+            // ToArray gives a string[], passed as object[] through array covariance. Storing a
+            // non-string into that array throws ArrayTypeMismatchException.
+            return getConnection().retrieve(sql, arguments.ToArray(), aDBBroker);
         }
 
         /// <summary>

@@ -220,7 +220,7 @@ namespace Elvotra.commons.database
             }
         }
 
-        public Result retrieveAll(String sql, List<string> values, DBBroker aDBBroker, int max, PersistentObject aPersisentObject)
+        public Result retrieveAll(String sql, List<string> values, DBBroker aDBBroker, int max, PersistentObject aPersistentObject)
         {
 
             SqlCeCommand stmt = null;
@@ -234,7 +234,7 @@ namespace Elvotra.commons.database
                 setValues(stmt, values);
 
 
-                return getResult(stmt, aDBBroker, max, aPersisentObject);
+                return getResult(stmt, aDBBroker, max, aPersistentObject);
                 
 
             }

@@ -153,10 +153,10 @@ namespace Elvotra.commons.model
             // items.
             if (getPopulatedList().Count > 0)
             {
-                IEnumerator<Persistable> i = (IEnumerator<Persistable>)list.GetEnumerator();
+                IEnumerator<Persistable> i = list.GetEnumerator();
                 while (i.MoveNext())
                 {
-                    Persistable p = (Persistable)i.Current;
+                    Persistable p = i.Current;
                     bool r = addedItems.Remove(p);
                     if (!r)
                     {
@@ -205,7 +205,7 @@ namespace Elvotra.commons.model
         public List<Persistable> getReplacedList()
         {
             List<Persistable> replacedList = new List<Persistable>();
-            IEnumerator<Persistable> i = (IEnumerator<Persistable>)list.GetEnumerator();
+            IEnumerator<Persistable> i = list.GetEnumerator();
             while (i.MoveNext())
             {
                 Persistable p = i.Current;
@@ -219,7 +219,7 @@ namespace Elvotra.commons.model
 
         public IEnumerator<Persistable> GetEnumerator()
         {
-            return (IEnumerator<Persistable>)getUnmodifableList().GetEnumerator();
+            return getUnmodifableList().GetEnumerator();
         }
 
         /// <summary>
@@ -280,7 +280,7 @@ namespace Elvotra.commons.model
             if (dataLoaded)
             {
                 bool r = false;
-                for (IEnumerator<Persistable> i = (IEnumerator<Persistable>)list.GetEnumerator(); !r && i.MoveNext(); r = r || ((Persistable)i.Current).isDirtyAny()) ;
+                for (IEnumerator<Persistable> i = list.GetEnumerator(); !r && i.MoveNext(); r = r || i.Current.isDirtyAny()) ;
                 return r;
             }
             else
@@ -299,10 +299,10 @@ namespace Elvotra.commons.model
             {
                 removedItems.Clear();
                 addedItems.Clear();
-                IEnumerator<Persistable> i = (IEnumerator<Persistable>)list.GetEnumerator();
+                IEnumerator<Persistable> i = list.GetEnumerator();
                 while (i.MoveNext())
                 {
-                    ((Persistable)i.Current).makeCleanAll();
+                    i.Current.makeCleanAll();
                 }
             }
         }
@@ -317,7 +317,7 @@ namespace Elvotra.commons.model
             IEnumerator<Persistable> i = list.GetEnumerator();
             while (i.MoveNext())
             {
-                Persistable p = (Persistable)i.Current;
+                Persistable p = i.Current;
                 if (p.sameAs(aPersistable))
                 {
                     position = counter;
@@ -336,7 +336,7 @@ namespace Elvotra.commons.model
         {
             if (dataLoaded == false && dataLoader != null)
             {
-                Elvotra.commons.broker.Result r = dataLoader.load((Persistable)aPersistentObject);
+                Elvotra.commons.broker.Result r = dataLoader.load(aPersistentObject);
                 list = r.getList();
                 dataLoaded = true;
             }
@@ -355,10 +355,9 @@ namespace Elvotra.commons.model
                 Persistable p = i.Current;
                 if (!addedItems.Contains(p))
                 {//not interested if it is added object
-                    Persistable pp = (Persistable)p;
-                    if (pp.isDirtySelf())
+                    if (p.isDirtySelf())
                     {
-                        updatedList.Add(pp);
+                        updatedList.Add(p);
                     }
                 }
             }
@@ -463,19 +462,19 @@ namespace Elvotra.commons.model
         {
             StringBuilder strBuff = new StringBuilder().Append("No. Of Items in List " + list.Count).Append("\nNo. Of Items in Added List " + addedItems.Count).Append("\nNo. Of Items in Removed List " + removedItems.Count);
             strBuff.Append("\nItems in List: \n");
-            IEnumerator<Persistable> i = (IEnumerator<Persistable>)list.GetEnumerator();
+            IEnumerator<Persistable> i = list.GetEnumerator();
             while (i.MoveNext())
             {
                 strBuff.Append(i.Current + "\n");
             }
             strBuff.Append("Items in Added List: \n");
-            IEnumerator<Persistable> j = (IEnumerator<Persistable>)addedItems.GetEnumerator();
+            IEnumerator<Persistable> j = addedItems.GetEnumerator();
             while (j.MoveNext())
             {
                 strBuff.Append(j.Current + "\n");
             }
             strBuff.Append("Items in Removed List: \n");
-            IEnumerator<Persistable> k = (IEnumerator<Persistable>)removedItems.GetEnumerator();
+            IEnumerator<Persistable> k = removedItems.GetEnumerator();
             while (k.MoveNext())
             {
                 strBuff.Append(k.Current + "\n");

@@ -49,7 +49,7 @@ namespace Elvotra.business.code.db
             object[] anArgument = { aPersistentId.getId(0) };
             // The retrieve SQL lists every code, so the code asked for is picked out here; null when
             // there is none.
-            List<Persistable> list = conn.retrieveAll(getRetrieveSql(), anArgument, this, -1, (Persistable)null).getList();
+            List<Persistable> list = conn.retrieveAll(getRetrieveSql(), anArgument, this, -1, null).getList();
 
             foreach (Persistable aCode in list)
             {
@@ -86,7 +86,7 @@ namespace Elvotra.business.code.db
             // InvalidCastException.
             foreach (Code item in persistentList)
             {
-                codeList.Add((Code)item);
+                codeList.Add(item);
             }
 
             return codeList;

@@ -155,7 +155,7 @@ namespace Elvotra.business.day.db
         {
             // Meals are stored with the day's full PersistentId as their foreign key.
             object[] foreign = { aDay.getId() };
-            ((Broker)getMealBroker()).storeAll(aDay.Meals, foreign);
+            getMealBroker().storeAll(aDay.Meals, foreign);
         } 
         #endregion
     }

@@ -63,8 +63,8 @@ namespace Elvotra.business.food.db
         public override Object generateClause(IdSearchParameterImpl id)
         {
             String whereClause = ID_CLAUSE;
-            // The meal ID must be a Guid. It is appended once, matching the single ? in ID_CLAUSE.
-            Guid nextArg = (Guid)id.getID();
+            // The meal ID is appended once, matching the single ? in ID_CLAUSE.
+            Guid nextArg = id.getID();
             searchArguments.AddLast(nextArg);
 
             return whereClause;

@@ -123,8 +123,7 @@ namespace Elvotra.business.goals.db
 		/// </summary>
 		public DataLoader getGoalLoader( PersistentId Id)
 		{
-			PersistentId aRecord = (PersistentId)Id;
-			Object[] values = new Object[]{ aRecord.getFirstId() };
+			Object[] values = new Object[]{ Id.getFirstId() };
 			return new DataLoaderImpl(getDataSource(), 
 				GoalFilter.SELECT_SQL, values, this);
 		}

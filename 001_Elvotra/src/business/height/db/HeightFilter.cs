@@ -59,8 +59,8 @@ namespace Elvotra.business.height.db
         public override Object generateClause(IdSearchParameterImpl id)
         {
             String whereClause = ID_CLAUSE;
-            // The ID must be a Guid. It is appended in the same order as its ? in the clause.
-            Guid nextArg = (Guid)id.getID();
+            // The ID is appended in the same order as its ? in the clause.
+            Guid nextArg = id.getID();
             searchArguments.AddLast(nextArg);
 
             return whereClause;

@@ -80,9 +80,8 @@ namespace Elvotra.business.id.db
         {
 
             String sql = ID_CLAUSE;
-            // getID must return a Guid, or the cast throws InvalidCastException.
-            Guid da = (Guid)id.getID();
-            this.searchArguments.AddLast(da);
+            Guid anId = id.getID();
+            this.searchArguments.AddLast(anId);
             return sql;
 
         }

@@ -29,7 +29,7 @@ namespace Elvotra.business.id.model
 		/// <returns>Code</returns>
 		public Code getIDType()
 		{
-			return (Code)aCode;
+			return aCode;
 		}
 
 		/// <summary>

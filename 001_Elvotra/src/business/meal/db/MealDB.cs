@@ -96,7 +96,7 @@ namespace Elvotra.business.meal.db
         {
             Meal aMeal = (Meal)aPersistable;
             object[] foreign = { aMeal.getId() };
-            ((Broker)getFoodBroker()).storeAll(aMeal.Foods, foreign);
+            getFoodBroker().storeAll(aMeal.Foods, foreign);
         }
     }
 }

@@ -47,12 +47,12 @@ namespace Elvotra.business.person.db
 
         }
 
-        public Object generateClause(CollectionsearchParameterImpl aCollectionSearchParamterImpl)
+        public Object generateClause(CollectionsearchParameterImpl aCollectionSearchParameterImpl)
         {
 
             String sqlClause = "";
-            List<SearchParameter> coll = aCollectionSearchParamterImpl.elements();
-            IEnumerator<SearchParameter> iter = (IEnumerator<SearchParameter>)coll.GetEnumerator();
+            List<SearchParameter> coll = aCollectionSearchParameterImpl.elements();
+            IEnumerator<SearchParameter> iter = coll.GetEnumerator();
 
             Boolean addedOne = false;
             while (iter.MoveNext())

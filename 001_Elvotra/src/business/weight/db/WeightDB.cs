@@ -84,7 +84,7 @@ namespace Elvotra.business.weight.db {
             try
             {
                 ServiceFactory factory = AbstractServiceFactory.getInstance();
-                codeservice = (CodeService)factory.getCodeService();
+                codeservice = factory.getCodeService();
             }
             catch (Exception e)
             {

@@ -65,13 +65,12 @@ namespace Elvotra.business.weight.db
         }
 
         /// <summary>
-        /// Supplies the value for the single '?' in ID_CLAUSE. getID must return a Guid, or the
-        /// unboxing cast throws.
+        /// Supplies the value for the single '?' in ID_CLAUSE.
         /// </summary>
         public override Object generateClause(Elvotra.business.search.person.IdSearchParameterImpl id)
         {
             String whereClause = ID_CLAUSE;
-            Guid idguid = (Guid)id.getID();
+            Guid idguid = id.getID();
             searchArguments.AddLast(idguid);
             return whereClause;
         }
