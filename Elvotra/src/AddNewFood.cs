@@ -193,7 +193,7 @@ namespace Elvotra
 			this.Name = "AddNewFood";
 			this.Text = "DisplayFood";
 			this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
-			this.Load += new System.EventHandler(this.DisplayFood_Load);
+			this.Load += new System.EventHandler(this.AddNewFood_Load);
 			this.ResumeLayout(false);
 
 		}
@@ -264,7 +264,7 @@ namespace Elvotra
 		}
 	
 		/// <summary>
-		/// Only category "3600" foods, which DisplayFood_Load assigns to new entries, stay
+		/// Only category "3600" foods, which AddNewFood_Load assigns to new entries, stay
 		/// editable. Any other food has its inputs locked and button1 hidden.
 		/// </summary>
 		private void AddNewFood_Activated(object sender, EventArgs e)
@@ -412,7 +412,7 @@ namespace Elvotra
 		/// With no food supplied, this creates a new one with a fresh Guid id and food number,
 		/// category "3600" and 100 g weight. The spinner defaults of 1 and 0 give an amount of 1.0.
 		/// </summary>
-		private void DisplayFood_Load(object sender, System.EventArgs e)
+		private void AddNewFood_Load(object sender, System.EventArgs e)
 		{
 			if(aFood==null)
 			{

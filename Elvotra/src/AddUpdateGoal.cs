@@ -358,7 +358,7 @@ namespace Elvotra
 		{
 		}
 
-		private void alphaImageButton1_Click(object sender, EventArgs e)
+		private void pbAddgoal_Click(object sender, EventArgs e)
 		{
 			Cursor.Current = Cursors.WaitCursor;
 			try
@@ -638,7 +638,7 @@ namespace Elvotra
 			this.pbAddgoal.Name = "pbAddgoal";
 			this.pbAddgoal.Size = new System.Drawing.Size(75, 30);
 			this.pbAddgoal.TabIndex = 20;
-			this.pbAddgoal.Click += new System.EventHandler(this.alphaImageButton1_Click);
+			this.pbAddgoal.Click += new System.EventHandler(this.pbAddgoal_Click);
 			// 
 			// sTrackBar1
 			// 

@@ -72,7 +72,7 @@ namespace Elvotra
 
 
 
-		private void checkBox1_CheckStateChanged(object sender, System.EventArgs e)
+		private void hvSync_CheckStateChanged(object sender, System.EventArgs e)
 		{
 		
 		}
@@ -277,7 +277,7 @@ namespace Elvotra
 			this.hvSync.Size = new System.Drawing.Size(233, 35);
 			this.hvSync.TabIndex = 0;
 			this.hvSync.Text = "Automatically Sync with HealthVault";
-			this.hvSync.CheckStateChanged += new System.EventHandler(this.checkBox1_CheckStateChanged);
+			this.hvSync.CheckStateChanged += new System.EventHandler(this.hvSync_CheckStateChanged);
 			// 
 			// checkUpdates
 			// 

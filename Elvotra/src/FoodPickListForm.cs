@@ -81,7 +81,7 @@ namespace Elvotra
             this.Name = "FoodPickListForm";
             this.Text = "Food Categories";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
-            this.Load += new System.EventHandler(this.AddFood_Load);
+            this.Load += new System.EventHandler(this.FoodPickListForm_Load);
             this.ResumeLayout(false);
         }
 
@@ -177,7 +177,7 @@ namespace Elvotra
         }
 
 
-        private void AddFood_Load(object sender, EventArgs e)
+        private void FoodPickListForm_Load(object sender, EventArgs e)
         {
 
         }

@@ -115,7 +115,7 @@ namespace Elvotra
             this.pbExit.Name = "pbExit";
             this.pbExit.Size = new System.Drawing.Size(75, 30);
             this.pbExit.TabIndex = 74;
-            this.pbExit.Click += new System.EventHandler(this.alphaImageButton1_Click);
+            this.pbExit.Click += new System.EventHandler(this.pbExit_Click);
             // 
             // pbGoals
             // 
@@ -123,7 +123,7 @@ namespace Elvotra
             this.pbGoals.Name = "pbGoals";
             this.pbGoals.Size = new System.Drawing.Size(75, 30);
             this.pbGoals.TabIndex = 125;
-            this.pbGoals.Click += new System.EventHandler(this.pbSettings_Click);
+            this.pbGoals.Click += new System.EventHandler(this.pbGoals_Click);
             // 
             // alphaImageButton1
             // 
@@ -188,7 +188,7 @@ namespace Elvotra
             this.pbGoalLeft.Name = "pbGoalLeft";
             this.pbGoalLeft.Size = new System.Drawing.Size(35, 35);
             this.pbGoalLeft.TabIndex = 147;
-            this.pbGoalLeft.Click += new System.EventHandler(this.alphaImageButton3_Click);
+            this.pbGoalLeft.Click += new System.EventHandler(this.pbGoalLeft_Click);
             // 
             // alphaImageButton3
             // 
@@ -937,7 +937,7 @@ namespace Elvotra
             updateGauge();
         }
 
-        private void alphaImageButton1_Click(object sender, EventArgs e)
+        private void pbExit_Click(object sender, EventArgs e)
         {
             Application.Exit();
         }
@@ -963,7 +963,7 @@ namespace Elvotra
         {
         }
 
-        private void pbSettings_Click(object sender, EventArgs e)
+        private void pbGoals_Click(object sender, EventArgs e)
         {
             Cursor.Current = Cursors.WaitCursor;
            Setting setting = new Setting();
@@ -1288,7 +1288,7 @@ namespace Elvotra
             }
         }
 
-        private void alphaImageButton3_Click(object sender, EventArgs e)
+        private void pbGoalLeft_Click(object sender, EventArgs e)
         {
             if (pbGoalLeft.Enabled)
             {

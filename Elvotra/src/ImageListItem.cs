@@ -47,7 +47,7 @@ namespace Elvotra
             this.ForeColor = Color.White;
             this.Name = "ImageListItem";
             this.Size = new Size(249, 60);
-            this.Click += new EventHandler(this.RefFoodListItem_Click);
+            this.Click += new EventHandler(this.ImageListItem_Click);
             this.ResumeLayout(false);
         }
 
@@ -143,7 +143,7 @@ namespace Elvotra
 
         #endregion
 
-        private void RefFoodListItem_Click(object sender, EventArgs e)
+        private void ImageListItem_Click(object sender, EventArgs e)
         {
 
         }

@@ -115,7 +115,7 @@ namespace Elvotra
 
         #endregion
 
-        private void RefFoodListItem_Click(object sender, EventArgs e)
+        private void NutritionListItem_Click(object sender, EventArgs e)
         {
 
         }
@@ -202,7 +202,7 @@ namespace Elvotra
             this.ForeColor = Color.White;
             this.Name = "NutritionListItem";
             this.Size = new Size(231, 31);
-            this.Click += new EventHandler(this.RefFoodListItem_Click);
+            this.Click += new EventHandler(this.NutritionListItem_Click);
             this.ResumeLayout(false);
         }
     }

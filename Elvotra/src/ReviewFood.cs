@@ -60,7 +60,7 @@ namespace Elvotra {
             minorNumber.ValueChanged +=new EventHandler(minorNumber_ValueChanged);
             // Activated fires each time the form regains focus, so the read-only state is applied
             // again after any dialog. aFood must not be null by then.
-            this.Activated += new EventHandler(AddNewFood_Activated);
+            this.Activated += new EventHandler(ReviewFood_Activated);
 
 
             this.aworker = new OpenNETCF.ComponentModel.BackgroundWorker();
@@ -117,7 +117,7 @@ namespace Elvotra {
 
 		}
 
-        private void AddNewFood_Activated(object sender, EventArgs e)
+        private void ReviewFood_Activated(object sender, EventArgs e)
         {
 
             // Any category other than "3600" makes the nutrients and description read-only.
@@ -372,7 +372,7 @@ namespace Elvotra {
             return ((Mediator.getActivePerson())).getActiveDay().getMeal(aMeal);
         }
 
-		private void DisplayFood_Load(object sender, System.EventArgs e)
+		private void ReviewFood_Load(object sender, System.EventArgs e)
 		{
 		}
 
@@ -675,7 +675,7 @@ namespace Elvotra {
             this.Name = "ReviewFood";
             this.Text = "DisplayFood";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
-            this.Load += new System.EventHandler(this.DisplayFood_Load);
+            this.Load += new System.EventHandler(this.ReviewFood_Load);
             this.ResumeLayout(false);
 
         }

@@ -187,7 +187,7 @@ namespace Elvotra {
 			pbAddgoal.Name = "pbAddgoal";
 			pbAddgoal.Size = new System.Drawing.Size(75, 30);
 			pbAddgoal.TabIndex = 20;
-			pbAddgoal.Click += new System.EventHandler(alphaImageButton1_Click);
+			pbAddgoal.Click += new System.EventHandler(pbAddgoal_Click);
 			// 
 			// sTrackBar1
 			// 
@@ -281,8 +281,8 @@ namespace Elvotra {
 			Name = "SetupGoal";
 			Text = "AddUpdateGoal";
 			WindowState = System.Windows.Forms.FormWindowState.Maximized;
-			KeyDown += new System.Windows.Forms.KeyEventHandler(AddUpdateGoal_KeyDown);
-			Load += new System.EventHandler(AddUpdateGoal_Load);
+			KeyDown += new System.Windows.Forms.KeyEventHandler(SetupGoal_KeyDown);
+			Load += new System.EventHandler(SetupGoal_Load);
 			ResumeLayout(false);
 		}
 
@@ -504,7 +504,7 @@ namespace Elvotra {
 			}
 		}
 
-        private void AddUpdateGoal_Load(object sender, EventArgs e) {
+        private void SetupGoal_Load(object sender, EventArgs e) {
         }
 
         private void pbExit_Click(object sender, EventArgs e) {
@@ -514,7 +514,7 @@ namespace Elvotra {
         private void cbActivityLevel_SelectedIndexChanged_1(object sender, EventArgs e) {
         }
 
-		private void alphaImageButton1_Click(object sender, EventArgs e) {
+		private void pbAddgoal_Click(object sender, EventArgs e) {
 			
 			// Picturebox which saves the new goal item for this user and then loads the Setup Detail settings form
 			 
@@ -603,7 +603,7 @@ namespace Elvotra {
         private void trackBarTime_Click(object sender, EventArgs e) {
         }
 
-        private void AddUpdateGoal_KeyDown(object sender, KeyEventArgs e) {
+        private void SetupGoal_KeyDown(object sender, KeyEventArgs e) {
             Keys key = e.KeyCode;
 
         }

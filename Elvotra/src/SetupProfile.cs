@@ -213,7 +213,7 @@ namespace Elvotra
         {
 
         }
-        private void Profile_Load(object sender, EventArgs e)
+        private void SetupProfile_Load(object sender, EventArgs e)
         {
 
         }

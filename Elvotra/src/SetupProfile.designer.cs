@@ -209,7 +209,7 @@ namespace Elvotra
             this.Name = "SetupProfile";
             this.Text = "Profile";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
-            this.Load += new System.EventHandler(this.Profile_Load);
+            this.Load += new System.EventHandler(this.SetupProfile_Load);
             this.ResumeLayout(false);
 
         }

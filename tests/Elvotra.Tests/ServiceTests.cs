@@ -52,7 +52,7 @@ namespace Elvotra.Tests
 					liveid.Text = "";
 					Ui.click(details, "pbExit_Click_1");
 				});
-				Ui.click(form, "pbSettings_Click");
+				Ui.click(form, "pbGoals_Click");
 			}
 			messages.Stop();
 			Assert.Equal(new[] { "Please enter a valid email address.", "Valid ID & Password", "The e-mail address or password is incorrect.", "Could not connect" }, Ui.messages.ToArray());

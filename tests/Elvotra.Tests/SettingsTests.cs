@@ -20,7 +20,7 @@ namespace Elvotra.Tests
 				Ui.click(setting, "pbExit_Click_1");
 			});
 			Ui.answer<TForm>(answerIt);
-			Ui.click(form, "pbSettings_Click");
+			Ui.click(form, "pbGoals_Click");
 		}
 
 		[Fact]
@@ -36,7 +36,7 @@ namespace Elvotra.Tests
 				{
 					Ui.get<STrackBar>(goal, "sTrackBar1").Value = 20;
 					dailyCalories = Ui.get<Control>(goal, "calGoal").Text;
-					Ui.click(goal, "alphaImageButton1_Click");
+					Ui.click(goal, "pbAddgoal_Click");
 					Ui.click(goal, "pbExit_Click");
 				});
 				messages.Stop();

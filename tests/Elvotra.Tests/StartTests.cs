@@ -70,7 +70,7 @@ namespace Elvotra.Tests
 			{
 				Ui.get<STrackBar>(goal, "sTrackBar2").Value = 140;
 				dailyCalories = text(goal, "calGoal");
-				Ui.click(goal, "alphaImageButton1_Click");
+				Ui.click(goal, "pbAddgoal_Click");
 			});
 			Ui.answer<SetupDetailSettings>(details => Ui.click(details, "pbExit_Click_1"));
 
@@ -148,8 +148,8 @@ namespace Elvotra.Tests
 				Assert.Equal("Calories(KCal)", shown[0]);
 				Assert.Equal(10, new System.Collections.Generic.HashSet<string>(shown).Count);
 				Assert.Equal(shown[0], shown[10]);
-				Ui.click(form, "alphaImageButton3_Click");
-				Ui.click(form, "alphaImageButton3_Click");
+				Ui.click(form, "pbGoalLeft_Click");
+				Ui.click(form, "pbGoalLeft_Click");
 				Assert.Equal(shown[9], text(form, "activePerson"));
 				Assert.Equal("43 Protein(g)  remaining", text(form, "lblRemaining"));
 			}
@@ -160,7 +160,7 @@ namespace Elvotra.Tests
 		{
 			People.onlyActive("Ex " + Guid.NewGuid(), 1500);
 			GoalOverviewForm form = People.mainScreen();
-			Ui.click(form, "alphaImageButton1_Click");
+			Ui.click(form, "pbExit_Click");
 			Ui.pumpUntil(() => form.IsDisposed, 5);
 			Assert.True(form.IsDisposed);
 			Assert.Empty(Application.OpenForms);

@@ -72,7 +72,7 @@ namespace Elvotra.setup
             MessageBox.Show("A LiveID is only necessary if you would like to sync with HealthVault.  If you do not wish to do so, please press Add to complete setting up your profile.  A LiveID can always be added at a later time."); 
         }
 
-        private void checkBox1_CheckStateChanged(object sender, EventArgs e)
+        private void hvSync_CheckStateChanged(object sender, EventArgs e)
         {
 
         }
@@ -221,7 +221,7 @@ namespace Elvotra.setup
             Cursor.Current = Cursors.Default;
         }
 
-        private void DetailSettings_Load(object sender, EventArgs e)
+        private void SetupDetailSettings_Load(object sender, EventArgs e)
         {
 
         }
@@ -271,7 +271,7 @@ namespace Elvotra.setup
             this.hvSync.Size = new System.Drawing.Size(233, 35);
             this.hvSync.TabIndex = 0;
             this.hvSync.Text = "Automatically Sync with HealthVault";
-            this.hvSync.CheckStateChanged += new System.EventHandler(this.checkBox1_CheckStateChanged);
+            this.hvSync.CheckStateChanged += new System.EventHandler(this.hvSync_CheckStateChanged);
             // 
             // checkUpdates
             // 
@@ -387,7 +387,7 @@ namespace Elvotra.setup
             this.Name = "SetupDetailSettings";
             this.Text = "DetailSettings";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
-            this.Load += new System.EventHandler(this.DetailSettings_Load);
+            this.Load += new System.EventHandler(this.SetupDetailSettings_Load);
             this.ResumeLayout(false);
         }
 		#endregion
