@@ -536,7 +536,7 @@ namespace Elvotra
 			return true;
 		}
 		/// <summary>
-		/// Calories come from the first nutrient of type 0. With no such row, the result is 0.
+		/// Calories come from the first calories nutrient. With no such row, the result is 0.
 		/// </summary>
 		private double getCalories()
 		{
@@ -544,7 +544,7 @@ namespace Elvotra
 			foreach(NutritionListItem aControl in this.smoothListBox.Items)
 			{
 				Elvotra.business.refFood.model.Nutrient nutrient=aControl.getNutrient();
-				if(nutrient.nutrientType==0)
+				if(nutrient.nutrientType==(int)Elvotra.business.constants.NutrientsConstants.Types.calories)
 				{
 					calories=nutrient.amount;
 					break;
@@ -553,7 +553,7 @@ namespace Elvotra
 			return calories;
 		}
 		/// <summary>
-		/// Same type-0 lookup as getCalories. Returns null when no row matches.
+		/// Same calories lookup as getCalories. Returns null when no row matches.
 		/// </summary>
 		private NutritionListItem getCaloriesControl()
 		{
@@ -561,7 +561,7 @@ namespace Elvotra
 			foreach(NutritionListItem aControl in this.smoothListBox.Items)
 			{
 				Elvotra.business.refFood.model.Nutrient nutrient=aControl.getNutrient();
-				if(nutrient.nutrientType==0)
+				if(nutrient.nutrientType==(int)Elvotra.business.constants.NutrientsConstants.Types.calories)
 				{
 					control=aControl;
 					break;

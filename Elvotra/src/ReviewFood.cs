@@ -6,6 +6,7 @@ using Elvotra.business.service;
 using Elvotra.business.refFood.model;
 using Elvotra.commons.model;
 using Elvotra.business.util;
+using Elvotra.business.constants;
 using Elvotra.listbox;
 using Elvotra.business.reffood.service;
 using Elvotra.food.model;
@@ -320,7 +321,7 @@ namespace Elvotra {
 
             }
 
-            // Requires a nutrient of type 0 in the list; otherwise getCaloriesControl returns
+            // Requires a calories nutrient in the list; otherwise getCaloriesControl returns
             // null.
             this.getCaloriesControl().nutrient.Text = aFood.totalservingcalories.ToString();
 
@@ -438,7 +439,7 @@ namespace Elvotra {
 
 
         /// <summary>
-        /// Returns the amount of the first nutrient of type 0, or 0.0 when no row has that type.
+        /// Returns the amount of the first calories nutrient, or 0.0 when no row has that type.
         /// </summary>
         private double getCalories() {
             double cals = 0.0;
@@ -447,7 +448,7 @@ namespace Elvotra {
             {
                 NutritionListItem nutritem = (NutritionListItem)item;
                 Nutrient aNutrient = nutritem.getNutrient();
-                if (aNutrient.nutrientType == 0)
+                if (aNutrient.nutrientType == (int)NutrientsConstants.Types.calories)
                 {
                     cals = aNutrient.amount;
                     break;
@@ -457,7 +458,7 @@ namespace Elvotra {
         }
 
         /// <summary>
-        /// Returns the row of the first nutrient of type 0, or null when there is none.
+        /// Returns the row of the first calories nutrient, or null when there is none.
         /// </summary>
         private NutritionListItem getCaloriesControl()
         {
@@ -467,7 +468,7 @@ namespace Elvotra {
             {
                 NutritionListItem nutritem = (NutritionListItem)item;
                 Nutrient aNutrient = nutritem.getNutrient();
-                if (aNutrient.nutrientType == 0)
+                if (aNutrient.nutrientType == (int)NutrientsConstants.Types.calories)
                 {
                     target = nutritem;
                     break;

@@ -4,6 +4,7 @@ namespace Elvotra.business.refFood.model
     using System.Collections.Generic;
     using Elvotra.commons.model;
     using Elvotra.commons.util;
+    using Elvotra.business.constants;
     
 
 /**
@@ -38,13 +39,13 @@ namespace Elvotra.business.refFood.model
             {
                 throw new ArgumentException("Object is not of type Nutrient.");
             }
-            // Type 9 sorts after every other type and equal to another 9. All other pairs sort
-            // ascending by nutrientType.
-            if ((val1.nutrientType == 9))
+            // Protein sorts after every other type and equal to another protein. All other pairs
+            // sort ascending by nutrientType.
+            if ((val1.nutrientType == (int)NutrientsConstants.Types.protein))
             {
-                return (val2.nutrientType == 9) ? 0 : 1;
+                return (val2.nutrientType == (int)NutrientsConstants.Types.protein) ? 0 : 1;
             }
-            else if ((val2.nutrientType == 9))
+            else if ((val2.nutrientType == (int)NutrientsConstants.Types.protein))
             {
                 return -1;
             }
